@@ -311,7 +311,7 @@ namespace TalvoDor.PdfStructure.Security
             this.SubFilter = d.SubFilter;
             this.PropBuild = d.PropBuild;
             // The per-entry byte lengths are copied first, one int per entry, from VRI_Cert_size.
-            // The count field sets both array sizes.
+            // The count field sets both array sizes; the entries lie one after another in VRI_Certs.
             if (d.VRI_Certs_len > 0)
             {
                 int[] size = new int[d.VRI_Certs_len];
@@ -322,7 +322,7 @@ namespace TalvoDor.PdfStructure.Security
                 {
                     this.VRI_Certs[i] = new byte[size[i]];
                     Marshal.Copy(dat, this.VRI_Certs[i], 0, size[i]);
-                    dat += Marshal.SizeOf<Int32>();
+                    dat += size[i];
                 }
             }
             else
@@ -340,7 +340,7 @@ namespace TalvoDor.PdfStructure.Security
                 {
                     this.VRI_CRLs[i] = new byte[size[i]];
                     Marshal.Copy(dat, this.VRI_CRLs[i], 0, size[i]);
-                    dat += Marshal.SizeOf<Int32>();
+                    dat += size[i];
                 }
             }
             else
@@ -358,7 +358,7 @@ namespace TalvoDor.PdfStructure.Security
                 {
                     this.VRI_OCSPs[i] = new byte[size[i]];
                     Marshal.Copy(dat, this.VRI_OCSPs[i], 0, size[i]);
-                    dat += Marshal.SizeOf<Int32>();
+                    dat += size[i];
                 }
             }
             else
