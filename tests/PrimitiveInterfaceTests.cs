@@ -146,11 +146,13 @@ namespace TalvoDor.PdfStructure.Tests
             string output = TestData.TempFile();
             try
             {
+                // Saved over the open file itself, which is still read while it is written.
+                File.Copy(TestData.Path("sample.pdf"), output);
                 using var structure = new Structure();
-                structure.OpenFile(TestData.Path("xstream.pdf"));
+                structure.OpenFile(output);
                 var prm = structure.OpenPrimitiveInterface();
                 var content = prm.ObjectHandlePage(1).DictionaryByString("Contents").ObjectHandleReferenceToObject;
-                Assert.Equal("0 0 m 200 200 l S", Encoding.ASCII.GetString(content.Stream));
+                Assert.Equal("BT /F1 24 Tf 72 700 Td (Page one) Tj ET", Encoding.ASCII.GetString(content.Stream));
                 content.Stream = Encoding.ASCII.GetBytes("0 0 m 9 9 l S");
                 content.Stream = new byte[0];
                 Assert.Equal("<< /Length 13 >>\nstream\n0 0 m 9 9 l S\nendstream", content.ToString(false, true, false));
@@ -164,6 +166,7 @@ namespace TalvoDor.PdfStructure.Tests
                 prm = structure.OpenPrimitiveInterface();
                 content = prm.ObjectHandlePage(1).DictionaryByString("Contents").ObjectHandleReferenceToObject;
                 Assert.Equal("0 0 m 9 9 l S", Encoding.ASCII.GetString(content.Stream));
+                Assert.Equal("BT /F1 24 Tf 72 700 Td (Page two) Tj ET", Encoding.ASCII.GetString(prm.ObjectHandlePage(2).DictionaryByString("Contents").ObjectHandleReferenceToObject.Stream));
             }
             finally { File.Delete(output); }
         }

@@ -56,13 +56,17 @@ void handle_close(void* id)
 int save_document(const std::string& path)
 {
     if (!engine.pdf) return MLP_FILE_NOT_OPENED;
+    // Written beside the path first: the open file is still read while writing, even when it is
+    // the path itself.
+    std::string tmp = path + ".tmp";
     try {
-        QPDFWriter w(*engine.pdf, path.c_str());
+        QPDFWriter w(*engine.pdf, tmp.c_str());
         w.write();
-        return MLP_NO_ERROR;
     } catch (std::exception&) {
+        std::remove(tmp.c_str());
         return MLP_FILE_COULDNT_CREATE;
     }
+    return std::rename(tmp.c_str(), path.c_str()) == 0 ? MLP_NO_ERROR : MLP_FILE_COULDNT_CREATE;
 }
 
 std::string utf8(const char16_t* s)
