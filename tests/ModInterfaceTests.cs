@@ -94,12 +94,16 @@ namespace TalvoDor.PdfStructure.Tests
             mod.SetPathDash(null);
             mod.SetTransparent(0.5, 0.25);
             mod.PaintLine(1, 0, 0, 9, 9);
+            // The image matrix scales the drawn size and moves the position.
+            mod.RegisterImage(TestData.Path("tiny.jpg"));
+            mod.ImageMatrix = new ImageMatrix { a = 2, b = 0.5f, c = 0.25f, d = 3, e = 5, f = 6 };
+            mod.PaintImage(1, 10, 10, 4, 5);
             Assert.Equal(0, mod.CloseInterface(true));
             Assert.Equal(
                 "q\nBT\n/F2 12 Tf\n0 Tc\n0 TL\n0 Tr\n0.5 g\n0.1 0.2 0.3 0.4 K\n1 w\n" +
                 "1 0 0 1 10 20 Tm\n(Caf\\351 ? \\(x\\)) Tj\n" +
                 "2 Tc\n14 TL\n1 0 0 1 10 40 Tm\n(a) Tj T* (b) Tj\nET\n" +
-                "2 w\n[3 1] 1 d\n1 2 3 4 re S\n[] 0 d\n/GS1 gs\n0 0 m 9 9 l S\nQ\n",
+                "2 w\n[3 1] 1 d\n1 2 3 4 re S\n[] 0 d\n/GS1 gs\n0 0 m 9 9 l S\nq 8 2 1.25 15 15 16 cm /Im1 Do Q\nQ\n",
                 SaveAndReadPage1(structure));
         }
 
