@@ -17,7 +17,7 @@ namespace TalvoDor.PdfStructure.Tests
                 Assert.Equal(0, structure.OpenPrimitiveInterface().DocumentToFile(output));
                 Assert.Equal(0, structure.CloseFile());
                 Assert.Equal(0, structure.OpenFile(output));
-                var contents = structure.OpenPrimitiveInterface().ObjectHandlePage(1).DictionaryByString("/Contents");
+                var contents = structure.OpenPrimitiveInterface().ObjectHandlePage(1).DictionaryByString("Contents");
                 if (contents.type == PrmObjectType.PRM_ARRAY_OBJ)
                     contents = contents.ObjectHandleArrayValue((uint)contents.ArrayLength - 1);
                 if (contents.type == PrmObjectType.PRM_INDIRECT_OBJ)
