@@ -4,6 +4,7 @@
 
 #include <exempi/xmp.h>
 #include <cstdio>
+#include <ctime>
 #include <string>
 
 namespace {
@@ -23,7 +24,16 @@ enum : int {
     STC_XMP_FEILD_NOT_EXITS = -2147483561,
     STC_XMP_ARRAY_NOT_ALTERNATE = -2147483559,
     STC_XMP_ERROR = -2147483557,
+    STC_XMP_INVALID_DATE = -2147483535,
+    STC_XMP_NO_TITLE = -2147482347,
+    STC_XMP_NO_CREATOR = -2147482346,
+    STC_XMP_NO_DESCRIPTION = -2147482345,
+    STC_XMP_NO_SUBJECT = -2147482344,
+    STC_XMP_NO_KEYWORDS = -2147482343,
 };
+
+const std::string DC = "http://purl.org/dc/elements/1.1/", PDF = "http://ns.adobe.com/pdf/1.3/",
+                  RIGHTS = "http://ns.adobe.com/xap/1.0/rights/";
 
 // An XMP interface: the document's XMP, the strings handed out and the last error.
 struct Xmp : Handle {
@@ -64,6 +74,12 @@ std::string describe(int code)
     case STC_XMP_NOT_STRUCT_PROPERTY: return "The property is not a structure";
     case STC_XMP_FEILD_NOT_EXITS: return "The structure field does not exist";
     case STC_XMP_ARRAY_NOT_ALTERNATE: return "The property is not a language alternative";
+    case STC_XMP_INVALID_DATE: return "The text is not a date";
+    case STC_XMP_NO_TITLE: return "The document has no title";
+    case STC_XMP_NO_CREATOR: return "The document has no creator";
+    case STC_XMP_NO_DESCRIPTION: return "The document has no description";
+    case STC_XMP_NO_SUBJECT: return "The document has no subject";
+    case STC_XMP_NO_KEYWORDS: return "The document has no keywords";
     case STC_XMP_ERROR: return "XMP toolkit error " + std::to_string(toolkit_code);
     case MLP_INVALID_ARG_VALUE: return "An argument is empty or invalid";
     case MLP_FILE_COULDNT_CREATE: return "The file could not be written";
@@ -115,8 +131,7 @@ template <class F> int prop(void* h, W uri, W name, F f)
 }
 
 // Looks the path up: 1 with its value and option bits, 0 when it is missing, or an error code.
-int look(Xmp& x, S ns, S path, std::string* value = nullptr,
-         uint32_t* opts = nullptr)
+int look(Xmp& x, S ns, S path, std::string* value = nullptr, uint32_t* opts = nullptr)
 {
     Str s;
     uint32_t o = 0;
@@ -140,10 +155,7 @@ int need(Xmp& x, S ns, S name, uint32_t form, int missing, int wrong)
 // 1 when the property exists, of that form (0: simple), 0 when it doesn't, or an error code.
 int has(Xmp& x, S ns, S name, uint32_t form) { return need(x, ns, name, form, 0, 0); }
 
-bool del(Xmp& x, S ns, S path)
-{
-    return xmp_delete_property(x.xmp, ns.c_str(), path.c_str());
-}
+bool del(Xmp& x, S ns, S path) { return xmp_delete_property(x.xmp, ns.c_str(), path.c_str()); }
 
 // The number of children (array items, struct fields) of an existing property.
 int children(Xmp& x, S ns, S name)
@@ -184,8 +196,7 @@ int get_item(Xmp& x, S ns, S name, int index, std::string& value, int missing)
     return r < 0 ? r : 0;
 }
 
-int set_item(Xmp& x, S ns, S name, int index, S value,
-             int missing)
+int set_item(Xmp& x, S ns, S name, int index, S value, int missing)
 {
     int n = count(x, ns, name, missing);
     if (n < 0) return n;
@@ -195,8 +206,7 @@ int set_item(Xmp& x, S ns, S name, int index, S value,
 
 // Inserts before index (n + 1 or kXMP_ArrayLastItem, -1, append). A missing array is created with
 // the array form when one is given, else answers missing.
-int insert_item(Xmp& x, S ns, S name, int index, S value,
-                int missing, uint32_t form = 0)
+int insert_item(Xmp& x, S ns, S name, int index, S value, int missing, uint32_t form = 0)
 {
     int n = count(x, ns, name, form ? 0 : missing);
     if (n < 0) return n;
@@ -243,8 +253,8 @@ std::string language(W specific)
 
 // The language item chosen as XMP chooses (specific, generic, x-default, first): its option bits,
 // language and value.
-int get_lang(Xmp& x, S ns, S name, W generic,
-             W specific, std::string& lang, std::string& value, uint32_t& bits, int missing)
+int get_lang(Xmp& x, S ns, S name, W generic, W specific, std::string& lang, std::string& value,
+             uint32_t& bits, int missing)
 {
     uint32_t o = 0;
     int r = look(x, ns, name, nullptr, &o);
@@ -261,16 +271,14 @@ int get_lang(Xmp& x, S ns, S name, W generic,
 }
 
 // Sets that language's item (x-default when none is given), creating the alt-lang array.
-int set_lang(Xmp& x, S ns, S name, W generic,
-             W specific, W value)
+int set_lang(Xmp& x, S ns, S name, W generic, W specific, W value)
 {
     std::string g = utf8(generic), s = language(specific), v = utf8(value);
     bool ok = xmp_set_localized_text(x.xmp, ns.c_str(), name.c_str(), g.c_str(), s.c_str(), v.c_str(), 0);
     return ok ? 0 : toolkit();
 }
 
-int delete_lang(Xmp& x, S ns, S name, W generic,
-                W specific, int missing)
+int delete_lang(Xmp& x, S ns, S name, W generic, W specific, int missing)
 {
     int r = need(x, ns, name, XMP_PROP_ARRAY_IS_ALTTEXT, missing, STC_XMP_ARRAY_NOT_ALTERNATE);
     if (r < 0) return r;
@@ -290,11 +298,200 @@ int field(S name, W uri, W fieldName, std::string& path)
 }
 
 // The struct's field path when the struct exists: missing or STC_XMP_NOT_STRUCT_PROPERTY otherwise.
-int struct_field(Xmp& x, S ns, S name, W uri,
-                 W fieldName, std::string& path, int missing)
+int struct_field(Xmp& x, S ns, S name, W uri, W fieldName, std::string& path, int missing)
 {
     if (int e = field(name, uri, fieldName, path)) return e;
     return need(x, ns, name, XMP_PROP_VALUE_IS_STRUCT, missing, STC_XMP_NOT_STRUCT_PROPERTY);
+}
+
+// The instant written in the zone (sign -1 west, +1 east, 0 UTC) in format 1 YYYYMMDD, 2 YYYY-MM-DD,
+// 3 YYYYMMDDThhmmss[.fraction]+hhmm or 4 YYYY-MM-DDThh:mm:ss[.fraction]+hh:mm; "" for a bad argument.
+std::string format_date(int64_t unix, int nano, int format, int sign, int hour, int minute)
+{
+    if (format < 1 || format > 4 || sign < -1 || sign > 1 || hour < 0 || hour > 23 || minute < 0 ||
+        minute > 59 || nano < 0 || nano > 999999999)
+        return "";
+    if (!sign) hour = minute = 0;
+    time_t t = unix + sign * (hour * 3600 + minute * 60);
+    tm u;
+    if (!gmtime_r(&t, &u)) return "";
+    bool ext = format % 2 == 0;
+    char buf[64];
+    int n = snprintf(buf, sizeof buf, ext ? "%04d-%02d-%02d" : "%04d%02d%02d", u.tm_year + 1900, u.tm_mon + 1,
+                     u.tm_mday);
+    if (format <= 2) return buf;
+    n += snprintf(buf + n, sizeof buf - n, ext ? "T%02d:%02d:%02d" : "T%02d%02d%02d", u.tm_hour, u.tm_min,
+                  u.tm_sec);
+    if (nano) {
+        n += snprintf(buf + n, sizeof buf - n, ".%09d", nano);
+        while (buf[n - 1] == '0') buf[--n] = 0;
+    }
+    if (!sign) return std::string(buf) + "Z";
+    snprintf(buf + n, sizeof buf - n, ext ? "%c%02d:%02d" : "%c%02d%02d", sign > 0 ? '+' : '-', hour, minute);
+    return buf;
+}
+
+// The machine's offset from UTC at the instant: its sign, hours and minutes.
+void local_zone(int64_t unix, int& sign, int& hour, int& minute)
+{
+    time_t t = unix;
+    tm l;
+    localtime_r(&t, &l);
+    long off = l.tm_gmtoff;
+    sign = off > 0 ? 1 : off < 0 ? -1 : 0;
+    hour = int(labs(off) / 3600);
+    minute = int(labs(off) % 3600 / 60);
+}
+
+// The instant as local time with the machine's offset, in format 4.
+std::string local_date(int64_t unix)
+{
+    int sign, hour, minute;
+    local_zone(unix, sign, hour, minute);
+    return format_date(unix, 0, 4, sign, hour, minute);
+}
+
+// A date in one of the four formats: its format number, instant, nanoseconds and zone. A text
+// without a zone is local time, or UTC when utc is set. False when the text is no such date.
+bool parse_date(const std::string& text, bool utc, int& format, int64_t& unix, int& nano, int& sign,
+                int& hour, int& minute)
+{
+    const char* p = text.c_str();
+    auto num = [&](int digits) {
+        int v = 0;
+        for (int i = 0; i < digits; ++i, ++p) {
+            if (*p < '0' || *p > '9') return -1;
+            v = v * 10 + (*p - '0');
+        }
+        return v;
+    };
+    auto sep = [&](char c) { return *p == c ? (++p, true) : false; };
+    tm t{};
+    t.tm_year = num(4) - 1900;
+    bool ext = *p == '-';
+    t.tm_mon = (sep('-'), num(2)) - 1;
+    t.tm_mday = (ext && !sep('-')) ? -1 : num(2);
+    format = ext ? 2 : 1;
+    nano = sign = hour = minute = 0;
+    bool zone = false;
+    if (sep('T')) {
+        format += 2;
+        t.tm_hour = num(2);
+        if (ext && !sep(':')) return false;
+        t.tm_min = num(2);
+        if (ext && !sep(':')) return false;
+        t.tm_sec = num(2);
+        if (sep('.')) {
+            const char* start = p;
+            for (; *p >= '0' && *p <= '9'; ++p)
+                if (p - start < 9) nano = nano * 10 + (*p - '0');
+            if (p == start) return false;
+            for (long i = p - start; i < 9; ++i) nano *= 10;
+        }
+        if (sep('Z'))
+            zone = true;
+        else if (*p == '+' || *p == '-') {
+            sign = *p++ == '+' ? 1 : -1;
+            hour = num(2);
+            if (ext && !sep(':')) return false;
+            minute = num(2);
+            zone = true;
+        }
+    }
+    if (*p || t.tm_year < -1900 || t.tm_mon < 0 || t.tm_mday < 1 || t.tm_hour < 0 || t.tm_min < 0 ||
+        t.tm_sec < 0 || t.tm_hour > 23 || t.tm_min > 59 || t.tm_sec > 59 || hour < 0 || hour > 23 ||
+        minute < 0 || minute > 59)
+        return false;
+    tm check = t;
+    time_t base = timegm(&check);
+    if (check.tm_mon != t.tm_mon || check.tm_mday != t.tm_mday) return false;  // 31 February
+    if (zone || utc) {
+        unix = int64_t(base) - sign * (hour * 3600 + minute * 60);
+    } else {
+        t.tm_isdst = -1;
+        unix = mktime(&t);
+        local_zone(unix, sign, hour, minute);
+    }
+    return true;
+}
+
+// Sets the property to the date text; an empty text means a bad argument.
+int set_date(void* h, W uri, W name, const std::string& text)
+{
+    return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
+        return text.empty() ? int(MLP_INVALID_ARG_VALUE) : set_simple(x, ns, n, text, 0);
+    });
+}
+
+int get_date(void* h, W uri, W name, int64_t* unix, bool utc)
+{
+    *unix = 0;
+    return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
+        std::string v;
+        int r = look(x, ns, n, &v), format, nano, sign, hour, minute;
+        if (r <= 0) return r ? r : STC_XMP_PROPERTY_NOT_EXIST;
+        return parse_date(v, utc, format, *unix, nano, sign, hour, minute) ? 0 : STC_XMP_INVALID_DATE;
+    });
+}
+
+// The date text's length and the text; an empty text means a bad argument.
+int date_text(void* h, const std::string& text, W* out)
+{
+    *out = nullptr;
+    return run(h, [&](Xmp& x) {
+        if (text.empty()) return int(MLP_INVALID_ARG_VALUE);
+        *out = keep(x.out1, text);
+        return int(x.out1.size());
+    });
+}
+
+int parse(void* h, W text, bool utc, int* format, int64_t* unix, int* nano, int* sign, int* hour, int* minute)
+{
+    *format = *nano = *sign = *hour = *minute = 0;
+    *unix = 0;
+    return run(h, [&](Xmp&) {
+        bool ok = parse_date(utf8(text), utc, *format, *unix, *nano, *sign, *hour, *minute);
+        return ok ? 0 : STC_XMP_INVALID_DATE;
+    });
+}
+
+// The Dublin Core alt-lang properties (title, description, rights).
+int alt_set(void* h, const char* name, W generic, W specific, W value, bool replace)
+{
+    return run(h, [&](Xmp& x) {
+        if (replace) del(x, DC, name);
+        return set_lang(x, DC, name, generic, specific, value);
+    });
+}
+
+// A positive result (the item's option bits), the item's language and value.
+int alt_get(void* h, const char* name, int missing, W generic, W specific, W* actual, W* value)
+{
+    *actual = *value = nullptr;
+    return run(h, [&](Xmp& x) {
+        std::string l, v;
+        uint32_t bits = 0;
+        int r = get_lang(x, DC, name, generic, specific, l, v, bits, missing);
+        if (r < 0) return r;
+        *actual = keep(x.out1, l);
+        *value = keep(x.out2, v);
+        return r;
+    });
+}
+
+// The item count of the array, 0 when it is missing.
+int items(void* h, S ns, const char* name)
+{
+    return run(h, [&](Xmp& x) { return count(x, ns, name, 0); });
+}
+
+// Removes the property: 0, or missing when it isn't there.
+int remove(void* h, S ns, const char* name, int missing)
+{
+    return run(h, [&](Xmp& x) {
+        int r = look(x, ns, name);
+        return r <= 0 ? (r ? r : missing) : del(x, ns, name) ? 0 : toolkit();
+    });
 }
 
 bool serialize(Xmp& x, std::string& packet)
@@ -466,14 +663,13 @@ EXPORT int XmpAppendArrayItemW(void* h, W uri, W name, W value)
 
 EXPORT int XmpDeleteArrayItemW(void* h, W uri, W name, int index)
 {
-    return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
-        return delete_item(x, ns, n, index, STC_XMP_PROPERTY_NOT_EXIST);
-    });
+    return prop(h, uri, name,
+                [&](Xmp& x, S ns, S n) { return delete_item(x, ns, n, index, STC_XMP_PROPERTY_NOT_EXIST); });
 }
 
 // The item option bits (GetLocalizedText), the language chosen and its value; 0 for the W call.
-EXPORT int XmpGetLocalizedTextW(void* h, W uri, W name, W generic,
-                                W specific, W* actual, W* value, int64_t* opts)
+EXPORT int XmpGetLocalizedTextW(void* h, W uri, W name, W generic, W specific, W* actual, W* value,
+                                int64_t* opts)
 {
     *actual = *value = nullptr;
     *opts = 0;
@@ -489,29 +685,24 @@ EXPORT int XmpGetLocalizedTextW(void* h, W uri, W name, W generic,
     });
 }
 
-EXPORT int XmpGetArrayAltLangTextW(void* h, W uri, W name, W generic,
-                                   W specific, W* actual, W* value)
+EXPORT int XmpGetArrayAltLangTextW(void* h, W uri, W name, W generic, W specific, W* actual, W* value)
 {
     int64_t opts;
     return XmpGetLocalizedTextW(h, uri, name, generic, specific, actual, value, &opts);
 }
 
-EXPORT int XmpSetLocalizedTextW(void* h, W uri, W name, W generic,
-                                W specific, W value)
+EXPORT int XmpSetLocalizedTextW(void* h, W uri, W name, W generic, W specific, W value)
 {
-    return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
-        return set_lang(x, ns, n, generic, specific, value);
-    });
+    return prop(h, uri, name,
+                [&](Xmp& x, S ns, S n) { return set_lang(x, ns, n, generic, specific, value); });
 }
 
-EXPORT int XmpSetArrayAltLangTextW(void* h, W uri, W name, W generic,
-                                   W specific, W value)
+EXPORT int XmpSetArrayAltLangTextW(void* h, W uri, W name, W generic, W specific, W value)
 {
     return XmpSetLocalizedTextW(h, uri, name, generic, specific, value);
 }
 
-EXPORT int XmpDeleteArrayAltLangTextW(void* h, W uri, W name, W generic,
-                                      W specific)
+EXPORT int XmpDeleteArrayAltLangTextW(void* h, W uri, W name, W generic, W specific)
 {
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
         return delete_lang(x, ns, n, generic, specific, STC_XMP_PROPERTY_NOT_EXIST);
@@ -521,15 +712,11 @@ EXPORT int XmpDeleteArrayAltLangTextW(void* h, W uri, W name, W generic,
 // Create...: a new property in place of any old one.
 EXPORT int XmpCreatePropertyW(void* h, W uri, W name, W value, int64_t opts)
 {
-    return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
-        return create(x, ns, n, utf8(value), uint32_t(opts));
-    });
+    return prop(h, uri, name,
+                [&](Xmp& x, S ns, S n) { return create(x, ns, n, utf8(value), uint32_t(opts)); });
 }
 
-EXPORT int XmpCreateSimpleW(void* h, W uri, W name)
-{
-    return XmpCreatePropertyW(h, uri, name, u"", 0);
-}
+EXPORT int XmpCreateSimpleW(void* h, W uri, W name) { return XmpCreatePropertyW(h, uri, name, u"", 0); }
 
 EXPORT int XmpCreateUnorderedArrayW(void* h, W uri, W name)
 {
@@ -552,8 +739,7 @@ EXPORT int XmpCreateStructureW(void* h, W uri, W name)
 }
 
 // Adds an empty field, creating the struct when it is missing; an existing field is kept.
-EXPORT int XmpCreateStructureFieldW(void* h, W uri, W name, W fieldUri,
-                                    W fieldName)
+EXPORT int XmpCreateStructureFieldW(void* h, W uri, W name, W fieldUri, W fieldName)
 {
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
         std::string path;
@@ -569,8 +755,7 @@ EXPORT int XmpDoesStructurePropertyExistW(void* h, W uri, W name)
     return prop(h, uri, name, [](Xmp& x, S ns, S n) { return has(x, ns, n, XMP_PROP_VALUE_IS_STRUCT); });
 }
 
-EXPORT int XmpDoesStructureFieldExistW(void* h, W uri, W name, W fieldUri,
-                                       W fieldName)
+EXPORT int XmpDoesStructureFieldExistW(void* h, W uri, W name, W fieldUri, W fieldName)
 {
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
         std::string path;
@@ -579,8 +764,7 @@ EXPORT int XmpDoesStructureFieldExistW(void* h, W uri, W name, W fieldUri,
     });
 }
 
-EXPORT int XmpGetStructureFieldW(void* h, W uri, W name, W fieldUri,
-                                 W fieldName, W* value)
+EXPORT int XmpGetStructureFieldW(void* h, W uri, W name, W fieldUri, W fieldName, W* value)
 {
     *value = nullptr;
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
@@ -594,8 +778,7 @@ EXPORT int XmpGetStructureFieldW(void* h, W uri, W name, W fieldUri,
 }
 
 // Sets the field, creating the struct when it is missing.
-EXPORT int XmpSetStructureFieldW(void* h, W uri, W name, W fieldUri,
-                                 W fieldName, W value)
+EXPORT int XmpSetStructureFieldW(void* h, W uri, W name, W fieldUri, W fieldName, W value)
 {
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
         std::string path;
@@ -608,14 +791,12 @@ EXPORT int XmpSetStructureFieldW(void* h, W uri, W name, W fieldUri,
 EXPORT int XmpDeleteStructurePropertyW(void* h, W uri, W name)
 {
     return prop(h, uri, name, [](Xmp& x, S ns, S n) {
-        int r = need(x, ns, n, XMP_PROP_VALUE_IS_STRUCT, STC_XMP_PROPERTY_NOT_EXIST,
-                     STC_XMP_NOT_STRUCT_PROPERTY);
+        int r = need(x, ns, n, XMP_PROP_VALUE_IS_STRUCT, STC_XMP_PROPERTY_NOT_EXIST, STC_XMP_NOT_STRUCT_PROPERTY);
         return r < 0 ? r : del(x, ns, n) ? 0 : toolkit();
     });
 }
 
-EXPORT int XmpDeleteStructureFieldW(void* h, W uri, W name, W fieldUri,
-                                    W fieldName)
+EXPORT int XmpDeleteStructureFieldW(void* h, W uri, W name, W fieldUri, W fieldName)
 {
     return prop(h, uri, name, [&](Xmp& x, S ns, S n) {
         std::string path;
@@ -629,8 +810,7 @@ EXPORT int XmpDeleteStructureFieldW(void* h, W uri, W name, W fieldUri,
 EXPORT int XmpCountStructureFieldsW(void* h, W uri, W name)
 {
     return prop(h, uri, name, [](Xmp& x, S ns, S n) {
-        int r = need(x, ns, n, XMP_PROP_VALUE_IS_STRUCT, STC_XMP_PROPERTY_NOT_EXIST,
-                     STC_XMP_NOT_STRUCT_PROPERTY);
+        int r = need(x, ns, n, XMP_PROP_VALUE_IS_STRUCT, STC_XMP_PROPERTY_NOT_EXIST, STC_XMP_NOT_STRUCT_PROPERTY);
         return r < 0 ? r : children(x, ns, n);
     });
 }
@@ -710,5 +890,302 @@ EXPORT int XmpDocumentToFileA(void* h, const char* fileName)
     return run(h, [&](Xmp& x) {
         int r = update(x);
         return r < 0 ? r : save_document(fileName ? fileName : "");
+    });
+}
+
+// Dates (J9): Unix times, seconds since 1970-01-01T00:00:00Z.
+EXPORT int XmpSetSimpleLocalDateW(void* h, W uri, W name, int64_t unix)
+{
+    return set_date(h, uri, name, local_date(unix));
+}
+
+EXPORT int XmpSetSimpleUtcDateW(void* h, W uri, W name, int64_t unix)
+{
+    return set_date(h, uri, name, format_date(unix, 0, 4, 0, 0, 0));
+}
+
+EXPORT int XmpSetSimpleCurrentDateW(void* h, W uri, W name)
+{
+    return set_date(h, uri, name, local_date(time(nullptr)));
+}
+
+EXPORT int XmpSetSimpleDateFmtW(void* h, W uri, W name, int64_t unix, int nano, int format, int sign,
+                                int hour, int minute)
+{
+    return set_date(h, uri, name, format_date(unix, nano, format, sign, hour, minute));
+}
+
+EXPORT int XmpGetSimpleLocalDateW(void* h, W uri, W name, int64_t* unix)
+{
+    return get_date(h, uri, name, unix, false);
+}
+
+EXPORT int XmpGetSimpleUtcDateW(void* h, W uri, W name, int64_t* unix)
+{
+    return get_date(h, uri, name, unix, true);
+}
+
+EXPORT int XmpConvertCurrentDateToStrW(void* h, W* text)
+{
+    return date_text(h, local_date(time(nullptr)), text);
+}
+
+EXPORT int XmpConvertLocalDateToStrW(void* h, int64_t unix, W* text)
+{
+    return date_text(h, local_date(unix), text);
+}
+
+EXPORT int XmpConvertFmtDateToStrW(void* h, int64_t unix, int nano, int format, int sign, int hour,
+                                   int minute, W* text)
+{
+    return date_text(h, format_date(unix, nano, format, sign, hour, minute), text);
+}
+
+EXPORT int XmpConvertStrDateToFmtW(void* h, W text, int* format, int64_t* unix, int* nano, int* sign,
+                                   int* hour, int* minute)
+{
+    return parse(h, text, false, format, unix, nano, sign, hour, minute);
+}
+
+EXPORT int XmpConvertStrDateToLocalW(void* h, W text, int64_t* unix)
+{
+    int format, nano, sign, hour, minute;
+    return parse(h, text, false, &format, unix, &nano, &sign, &hour, &minute);
+}
+
+EXPORT int XmpConvertStrDateToUtcW(void* h, W text, int64_t* unix)
+{
+    int format, nano, sign, hour, minute;
+    return parse(h, text, true, &format, unix, &nano, &sign, &hour, &minute);
+}
+
+// Dublin Core (J10): dc:title, dc:description and dc:rights are alt-lang arrays; Set sets one
+// language's item (x-default when none is given), Replace removes the other items first.
+EXPORT int XmpSetTitleW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "title", generic, specific, value, false);
+}
+
+EXPORT int XmpReplaceTitleW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "title", generic, specific, value, true);
+}
+
+EXPORT int XmpGetTitleW(void* h, W generic, W specific, W* actual, W* value)
+{
+    return alt_get(h, "title", STC_XMP_NO_TITLE, generic, specific, actual, value);
+}
+
+EXPORT int XmpCountTitles(void* h) { return items(h, DC, "title"); }
+
+EXPORT int XmpDeleteTitleItemW(void* h, W generic, W specific)
+{
+    return run(h, [&](Xmp& x) { return delete_lang(x, DC, "title", generic, specific, STC_XMP_NO_TITLE); });
+}
+
+EXPORT int XmpDeleteTitle(void* h) { return remove(h, DC, "title", STC_XMP_NO_TITLE); }
+
+EXPORT int XmpSetDescriptionW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "description", generic, specific, value, false);
+}
+
+EXPORT int XmpReplaceDescriptionW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "description", generic, specific, value, true);
+}
+
+EXPORT int XmpGetDescriptionItemW(void* h, W generic, W specific, W* actual, W* value)
+{
+    return alt_get(h, "description", STC_XMP_NO_DESCRIPTION, generic, specific, actual, value);
+}
+
+EXPORT int XmpCountDescription(void* h) { return items(h, DC, "description"); }
+
+EXPORT int XmpDeleteDescriptionItemW(void* h, W generic, W specific)
+{
+    return run(h, [&](Xmp& x) {
+        return delete_lang(x, DC, "description", generic, specific, STC_XMP_NO_DESCRIPTION);
+    });
+}
+
+EXPORT int XmpDeleteDescription(void* h) { return remove(h, DC, "description", STC_XMP_NO_DESCRIPTION); }
+
+EXPORT int XmpSetRightsW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "rights", generic, specific, value, false);
+}
+
+EXPORT int XmpReplaceRightsW(void* h, W generic, W specific, W value)
+{
+    return alt_set(h, "rights", generic, specific, value, true);
+}
+
+// dc:creator, an ordered array: Set appends, Replace leaves the one item; 1-based indexes.
+EXPORT int XmpSetCreatorW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) {
+        return insert_item(x, DC, "creator", -1, utf8(value), STC_XMP_NO_CREATOR, XMP_PROP_ARRAY_IS_ORDERED);
+    });
+}
+
+EXPORT int XmpReplaceCreatorW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) {
+        del(x, DC, "creator");
+        return insert_item(x, DC, "creator", -1, utf8(value), STC_XMP_NO_CREATOR, XMP_PROP_ARRAY_IS_ORDERED);
+    });
+}
+
+EXPORT int XmpSetCreatorIndexW(void* h, int index, W value)
+{
+    return run(h, [&](Xmp& x) { return set_item(x, DC, "creator", index, utf8(value), STC_XMP_NO_CREATOR); });
+}
+
+EXPORT int XmpInsertCreatorW(void* h, int index, W value)
+{
+    return run(h, [&](Xmp& x) {
+        return insert_item(x, DC, "creator", index, utf8(value), STC_XMP_NO_CREATOR,
+                           XMP_PROP_ARRAY_IS_ORDERED);
+    });
+}
+
+// The item count and every item joined by "; ".
+EXPORT int XmpGetCreatorW(void* h, W* value)
+{
+    *value = nullptr;
+    return run(h, [&](Xmp& x) {
+        int n = count(x, DC, "creator", STC_XMP_NO_CREATOR);
+        if (n <= 0) return n ? n : STC_XMP_ARRAY_HAS_NO_ITEM;
+        std::string all, v;
+        for (int i = 1; i <= n; ++i) {
+            if (int r = look(x, DC, item("creator", i), &v); r < 0) return r;
+            all += (i > 1 ? "; " : "") + v;
+        }
+        *value = keep(x.out1, all);
+        return n;
+    });
+}
+
+// The index and that item.
+EXPORT int XmpGetCreatorIndexW(void* h, int index, W* value)
+{
+    *value = nullptr;
+    return run(h, [&](Xmp& x) {
+        std::string v;
+        int r = get_item(x, DC, "creator", index, v, STC_XMP_NO_CREATOR);
+        if (r < 0) return r;
+        *value = keep(x.out1, v);
+        return index;
+    });
+}
+
+EXPORT int XmpCountCreatorItems(void* h) { return items(h, DC, "creator"); }
+
+EXPORT int XmpDeleteCreatorItem(void* h, int index)
+{
+    return run(h, [&](Xmp& x) { return delete_item(x, DC, "creator", index, STC_XMP_NO_CREATOR); });
+}
+
+EXPORT int XmpDeleteCreator(void* h) { return remove(h, DC, "creator", STC_XMP_NO_CREATOR); }
+
+// pdf:Keywords, a simple text: Replace overwrites, Set appends after "; ".
+EXPORT int XmpReplaceKeywordsW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) { return set_simple(x, PDF, "Keywords", utf8(value), 0); });
+}
+
+EXPORT int XmpSetKeywordsW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) {
+        std::string old;
+        if (int r = look(x, PDF, "Keywords", &old); r < 0) return r;
+        return set_simple(x, PDF, "Keywords", old.empty() ? utf8(value) : old + "; " + utf8(value), 0);
+    });
+}
+
+// 1 and the keywords.
+EXPORT int XmpGetKeywordsW(void* h, W* value)
+{
+    *value = nullptr;
+    return run(h, [&](Xmp& x) {
+        std::string v;
+        int r = need(x, PDF, "Keywords", 0, STC_XMP_NO_KEYWORDS, STC_XMP_NOT_SIMPLE_PROPERTY);
+        if (r > 0) r = look(x, PDF, "Keywords", &v);
+        if (r < 0) return r;
+        *value = keep(x.out1, v);
+        return 1;
+    });
+}
+
+// Removes pdf:Keywords and dc:subject (the library's DeleteSubject calls it too).
+EXPORT int XmpDeleteKeywords(void* h)
+{
+    return run(h, [](Xmp& x) {
+        int keywords = look(x, PDF, "Keywords"), subject = look(x, DC, "subject");
+        if (keywords < 0 || subject < 0) return keywords < 0 ? keywords : subject;
+        if (!keywords && !subject) return int(STC_XMP_NO_KEYWORDS);
+        del(x, PDF, "Keywords");
+        del(x, DC, "subject");
+        return 0;
+    });
+}
+
+// dc:subject, an unordered array: Set appends; 1-based indexes.
+EXPORT int XmpSetSubjectW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) {
+        return insert_item(x, DC, "subject", -1, utf8(value), STC_XMP_NO_SUBJECT, XMP_PROP_VALUE_IS_ARRAY);
+    });
+}
+
+EXPORT int XmpSetSubjectIndexW(void* h, int index, W value)
+{
+    return run(h, [&](Xmp& x) { return set_item(x, DC, "subject", index, utf8(value), STC_XMP_NO_SUBJECT); });
+}
+
+EXPORT int XmpInsertSubjectW(void* h, int index, W value)
+{
+    return run(h, [&](Xmp& x) {
+        return insert_item(x, DC, "subject", index, utf8(value), STC_XMP_NO_SUBJECT, XMP_PROP_VALUE_IS_ARRAY);
+    });
+}
+
+// The index and that item.
+EXPORT int XmpGetSubjectIndexW(void* h, int index, W* value)
+{
+    *value = nullptr;
+    return run(h, [&](Xmp& x) {
+        std::string v;
+        int r = get_item(x, DC, "subject", index, v, STC_XMP_NO_SUBJECT);
+        if (r < 0) return r;
+        *value = keep(x.out1, v);
+        return index;
+    });
+}
+
+EXPORT int XmpDeleteSubjectIndex(void* h, int index)
+{
+    return run(h, [&](Xmp& x) { return delete_item(x, DC, "subject", index, STC_XMP_NO_SUBJECT); });
+}
+
+EXPORT int XmpCountSubjectItems(void* h) { return items(h, DC, "subject"); }
+
+// xmpRights:WebStatement (a text) and xmpRights:Marked (True or False; Omit removes it).
+EXPORT int XmpReplaceRightsWebStatementW(void* h, W value)
+{
+    return run(h, [&](Xmp& x) { return set_simple(x, RIGHTS, "WebStatement", utf8(value), 0); });
+}
+
+EXPORT int XmpReplaceRightsMarked(void* h, int flag)
+{
+    return run(h, [&](Xmp& x) { return set_simple(x, RIGHTS, "Marked", flag ? "True" : "False", 0); });
+}
+
+EXPORT int XmpOmitRightsMarked(void* h)
+{
+    return run(h, [](Xmp& x) {
+        del(x, RIGHTS, "Marked");
+        return 0;
     });
 }
