@@ -43,6 +43,11 @@ mod.FillColor = ColorName.Blue;
 mod.PaintText(1, 72, 72, 18, "Drawn by TalvoDor.PdfStructure");
 Console.WriteLine($"drawing: {mod.CloseInterface(true)}");
 
+var xmp = structure.OpenXmpInterface();
+xmp.SetTitle("TalvoDor example");
+xmp.GetTitle("x-default", out string title);
+Console.WriteLine($"XMP title: {title} (update: {xmp.UpdateDocument()})");
+
 if (args.Length > 1)
     Console.WriteLine($"saved to {args[1]}: {prm.DocumentToFile(args[1])}");
 prm.CloseInterface();
