@@ -61,6 +61,9 @@ template <class T> T* handle_as(void* id) { return dynamic_cast<T*>(handle_get(i
 // Writes the open document, with every change made to it, to path: 0 or MLP_FILE_COULDNT_CREATE.
 int save_document(const std::string& path);
 
+// The decoded Root /Metadata stream: its length and bytes (kept by the engine), 0 when there is none.
+EXPORT int MlpGetMetadata(const char** data);
+
 // UTF-16 (C#'s CharSet.Unicode) to UTF-8 and back; null gives "".
 std::string utf8(const char16_t* s);
 std::u16string utf16(const std::string& s);

@@ -527,14 +527,9 @@ EXPORT void* XmpOpenInterface()
     static bool started = xmp_init();
     if (!started) return nullptr;
     XmpPtr xmp = nullptr;
-    try {
-        QPDFObjectHandle md = engine.pdf->getRoot().getKey("/Metadata");
-        if (md.isStream()) {
-            auto buf = md.getStreamData(qpdf_dl_all);
-            if (buf->getSize()) xmp = xmp_new(reinterpret_cast<char*>(buf->getBuffer()), buf->getSize());
-        }
-    } catch (std::exception&) {
-    }
+    const char* packet;
+    int length = MlpGetMetadata(&packet);
+    if (length > 0) xmp = xmp_new(packet, length);
     return handle_add(new Xmp(xmp ? xmp : xmp_new_empty()));
 }
 
