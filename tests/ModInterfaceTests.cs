@@ -53,7 +53,7 @@ namespace TalvoDor.PdfStructure.Tests
             Assert.Equal(0, mod.PaintImage(1, 72, 200));
             Assert.Equal(0, mod.CloseInterface(true));
             Assert.Equal(
-                "q\nBT\n/F2 20 Tf\n0 Tc\n0 TL\n0 Tr\n1 0 0 rg\n0 0 1 RG\n1 w\n1 0 0 1 72 600 Tm\n(Hello) Tj\nET\n" +
+                "Q\nq\nBT\n/F2 20 Tf\n0 Tc\n0 TL\n0 Tr\n1 0 0 rg\n0 0 1 RG\n1 w\n1 0 0 1 72 600 Tm\n(Hello) Tj\nET\n" +
                 "[] 0 d\n72 400 200 100 re B\n72 380 m 400 380 l S\n" +
                 "30 25 m\n30 27.7614 25.5228 30 20 30 c\n14.4772 30 10 27.7614 10 25 c\n" +
                 "10 22.2386 14.4772 20 20 20 c\n25.5228 20 30 22.2386 30 25 c h B\n" +
@@ -100,7 +100,7 @@ namespace TalvoDor.PdfStructure.Tests
             mod.PaintImage(1, 10, 10, 4, 5);
             Assert.Equal(0, mod.CloseInterface(true));
             Assert.Equal(
-                "q\nBT\n/F2 12 Tf\n0 Tc\n0 TL\n0 Tr\n0.5 g\n0.1 0.2 0.3 0.4 K\n1 w\n" +
+                "Q\nq\nBT\n/F2 12 Tf\n0 Tc\n0 TL\n0 Tr\n0.5 g\n0.1 0.2 0.3 0.4 K\n1 w\n" +
                 "1 0 0 1 10 20 Tm\n(Caf\\351 ? \\(x\\)) Tj\n" +
                 "2 Tc\n14 TL\n1 0 0 1 10 40 Tm\n(a) Tj T* (b) Tj\nET\n" +
                 "2 w\n[3 1] 1 d\n1 2 3 4 re S\n[] 0 d\n/GS1 gs\n0 0 m 9 9 l S\nq 8 2 1.25 15 15 16 cm /Im1 Do Q\nQ\n",

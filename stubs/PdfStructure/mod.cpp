@@ -1,6 +1,7 @@
 // Stand-in for the native engine PdfStructure.dll (the commercial engine can't be had here):
 // the drawing module (ModInterface), on libqpdf. Painting collects PDF content per page in the
-// handle; closing with flag 1 adds it to each page as a new content stream wrapped in q ... Q.
+// handle; closing with flag 1 wraps each page's own content in q ... Q (a stream holding q before
+// it, Q at the start of the added one) and adds the new content after it, itself in q ... Q.
 #include "engine.h"
 
 #include <qpdf/QPDFPageDocumentHelper.hh>
@@ -216,8 +217,9 @@ EXPORT void* ModOpenInterface()
     }
 }
 
-// flag 1: each page's collected content becomes a new content stream on that page, with the
-// resources it uses added to the page's /Resources; flag 0: it is dropped.
+// flag 1: each page's collected content becomes a new content stream on that page, after its own
+// content, which is wrapped in q ... Q so that the drawing starts from the page's initial graphics
+// state; the resources it uses are added to the page's /Resources. flag 0: it is dropped.
 EXPORT int ModCloseInterface(void* h, int flag)
 {
     int rc = with(h, [&](ModHandle& m) {
@@ -227,7 +229,8 @@ EXPORT int ModCloseInterface(void* h, int flag)
             if (p.ops.empty()) continue;
             end_text(p);
             QPDFPageObjectHelper page = all.at(n - 1);
-            page.addPageContents(QPDFObjectHandle::newStream(engine.pdf.get(), "q\n" + p.ops + "Q\n"), false);
+            page.addPageContents(QPDFObjectHandle::newStream(engine.pdf.get(), "q\n"), true);
+            page.addPageContents(QPDFObjectHandle::newStream(engine.pdf.get(), "Q\nq\n" + p.ops + "Q\n"), false);
             auto res = page.getAttribute("/Resources", true);
             if (!res.isDictionary()) {
                 res = QPDFObjectHandle::newDictionary();
