@@ -146,7 +146,11 @@ namespace TalvoDor.PdfStructure.Tests
             Assert.Equal(5, hex.Split("\r\n").Length);
             Assert.EndsWith("\r\nff \r\n", hex);
             Assert.Equal(new string('0', 96) + "ff", Utility.BinaryToString(data, Flag.CRYPT_STRING_HEXRAW));
-            Assert.Null(Utility.BinaryToString(data, Flag.CRYPT_STRING_BINARY));
+            // BINARY is read up to the first zero byte.
+            Assert.Equal("", Utility.BinaryToString(data, Flag.CRYPT_STRING_BINARY));
+            string zeros = string.Concat(System.Linq.Enumerable.Repeat("00 ", 16)) + "  " + new string('.', 16) + "\r\n";
+            Assert.Equal("0000    " + zeros + "0010    " + zeros + "0020    " + zeros + "0030    ff " + new string(' ', 47) + ".\r\n",
+                Utility.BinaryToString(data, Flag.CRYPT_STRING_HEXASCIIADDR));
         }
 
         [Fact]

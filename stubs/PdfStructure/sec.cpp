@@ -114,27 +114,44 @@ EXPORT void SecSignCloseInterface(void* h)
     handle_close(h);
 }
 
-// The CryptStringFlag encoding in the low byte, with the NOCRLF / NOCR modifiers; NULL for any other.
+// The CryptStringFlag encoding in the low byte, with the NOCRLF / NOCR modifiers; NULL for any
+// other (the _ANY forms read text back). BINARY gives the bytes themselves; the hex forms write
+// 16 bytes a line, "xx " each, HEXADDR and HEXASCIIADDR after the line's offset ("0010    "),
+// HEXASCII and HEXASCIIADDR then the bytes as characters ('.' outside 0x20-0x7e) at a full line's width.
 EXPORT const char* SecBinaryToStringA(const unsigned char* data, uint32_t length, uint32_t flags)
 {
     try {
         if (!data && length) return nullptr;
         const char* eol = flags & 0x40000000 ? "" : flags & 0x80000000 ? "\n" : "\r\n";
         const char* header = nullptr;
-        bool hex = (flags & 0xFF) == 0x04;
+        uint32_t kind = flags & 0xFF;
+        bool raw = kind == 0x0C, addr = kind == 0x0A || kind == 0x0B, ascii = kind == 0x05 || kind == 0x0B;
         text.clear();
-        switch (flags & 0xFF) {
+        switch (kind) {
         case 0x00: header = "CERTIFICATE"; break;
         case 0x03: header = "NEW CERTIFICATE REQUEST"; break;
         case 0x09: header = "X509 CRL"; break;
         case 0x01: break;
-        case 0x04:  // HEX: "xx " a byte, 16 bytes a line
+        case 0x02:  // BINARY
+            text.assign(reinterpret_cast<const char*>(data), length);
+            return text.c_str();
+        case 0x04:  // HEX
+        case 0x05:  // HEXASCII
+        case 0x0A:  // HEXADDR
+        case 0x0B:  // HEXASCIIADDR
         case 0x0C:  // HEXRAW: the digits alone
-            for (uint32_t i = 0; i < length; ++i) {
-                char b[4];
-                snprintf(b, sizeof b, hex ? "%02x " : "%02x", data[i]);
-                text += b;
-                if (hex && (i % 16 == 15 || i + 1 == length)) text += eol;
+            for (uint32_t at = 0; at < length; at += 16) {
+                uint32_t n = length - at < 16 ? length - at : 16;
+                std::string chars;
+                char b[16];
+                if (addr) { snprintf(b, sizeof b, "%04x    ", at); text += b; }
+                for (uint32_t i = at; i < at + n; ++i) {
+                    snprintf(b, sizeof b, raw ? "%02x" : "%02x ", data[i]);
+                    text += b;
+                    chars += data[i] >= 0x20 && data[i] <= 0x7e ? char(data[i]) : '.';
+                }
+                if (ascii) text += std::string(3 * (16 - n) + 2, ' ') + chars;
+                if (!raw) text += eol;
             }
             return text.c_str();
         default: return nullptr;
