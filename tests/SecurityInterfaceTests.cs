@@ -60,6 +60,7 @@ namespace TalvoDor.PdfStructure.Tests
                 {
                     rawFlag = 0x0D, ByteRange = new long[] { 0, 10, 20, 30 }, Title = "Revision", TsaName = "TSA",
                     VRI_Certs = bytes, VRI_Cert_size = sizes, VRI_Certs_len = 2,
+                    VRI_CRLs = bytes, VRI_CRL_size = sizes, VRI_CRLs_len = 2,
                     cms_CRLs_nData = 2, cms_CRLs_d = crls,
                     SigningTime_High = (uint)(ft >> 32), SigningTime_Low = (uint)ft,
                     GenTime = "20240506070809Z", GenTm_year = 124, GenTm_mon = 4, GenTm_mday = 6, GenTm_hour = 7, GenTm_min = 8, GenTm_sec = 9,
@@ -70,14 +71,17 @@ namespace TalvoDor.PdfStructure.Tests
                 Assert.Equal(("Revision", "TSA"), (info.Title, info.TsaName));
                 Assert.Equal(new[] { new byte[] { 1, 2, 3 }, new byte[] { 4, 5, 6, 7, 8 } }, info.VRI_Certs);
                 Assert.Equal(new[] { new byte[] { 9, 10 }, new byte[] { 13, 14, 15, 16 } }, info.cms_CRLs);
-                Assert.Empty(info.VRI_CRLs);
+                Assert.Equal(info.VRI_Certs, info.VRI_CRLs);
+                Assert.Empty(info.VRI_OCSPs);
                 Assert.Empty(info.RangeDifference);
                 Assert.Equal(signed, info.SigningTime.ToUniversalTime());
                 Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), info.GenTm);
 
                 // Each field of the flags is read with its own width.
                 d.rawFlag = 0x2A50;
+                d.VRI_OCSPs = bytes; d.VRI_OCSP_size = sizes; d.VRI_OCSPs_len = 2;
                 info = Read(d);
+                Assert.Equal(new[] { new byte[] { 1, 2, 3 }, new byte[] { 4, 5, 6, 7, 8 } }, info.VRI_OCSPs);
                 Assert.Equal((false, false, 0, true, false, true, false, false, true, false, 1, true),
                     (info.has_DSS, info.has_VRI, info.has_SIG, info.sig_verified, info.has_page_obj, info.has_resource_obj,
                      info.has_annotation_obj, info.TamperingElm, info.hash_is_matched_sign, info.hash_is_matched_ts,

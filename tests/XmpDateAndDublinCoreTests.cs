@@ -57,6 +57,10 @@ namespace TalvoDor.PdfStructure.Tests
             var xmp = structure.OpenXmpInterface();
             Assert.Equal((int)error.STC_XMP_INVALID_DATE, xmp.ConvertToFmtDate("2020-02-30", out _, out long _, out _, out _, out _, out _));
             Assert.Equal((int)error.STC_XMP_INVALID_DATE, xmp.ConvertToFmtDate("soon", out _, out long _, out _, out _, out _, out _));
+            Assert.Equal((int)error.STC_XMP_INVALID_DATE, xmp.ConvertStrDateToLocal("soon", out DateTime _));
+            Assert.Equal((int)error.STC_XMP_INVALID_DATE, xmp.ConvertStrDateToUtc("2020-02-30", out DateTime _));
+            Assert.Equal((int)error.MLP_INVALID_ARG_VALUE, xmp.ConvertFmtDateToStr(Noon, 0, 9, 0, 0, 0, out string text));
+            Assert.Equal("", text);
             Assert.Equal(0, xmp.SetSimpleProperty(kXMP_NS.XMP, "ModifyDate", "soon"));
             Assert.Equal((int)error.STC_XMP_INVALID_DATE, xmp.GetSimpleLocalDate(kXMP_NS.XMP, "ModifyDate", out long _));
             Assert.Equal((int)error.STC_XMP_PROPERTY_NOT_EXIST, xmp.GetSimpleUtcDate(kXMP_NS.XMP, "CreateDate", out long _));
@@ -111,8 +115,10 @@ namespace TalvoDor.PdfStructure.Tests
                     Assert.Contains("<xmpRights:Marked>True</xmpRights:Marked>", metadata);
 
                     Assert.Equal(0, xmp.DeleteTitleItem("de-DE"));
+                    // The default description goes with the item of the same text; de-DE stays.
+                    Assert.Equal(0, xmp.DeleteDescriptionItem());
                     Assert.Equal(0, xmp.ReplaceCreator("Only"));
-                    Assert.Equal((2, 1), (xmp.CountTitles(), xmp.CountCreatorItems()));
+                    Assert.Equal((2, 1, 1), (xmp.CountTitles(), xmp.CountDescription(), xmp.CountCreatorItems()));
                     Assert.Equal(0, xmp.OmitRightsMarked());
                     Assert.Equal(0, xmp.DoesPropertyExist(kXMP_NS.XMP_Rights, "Marked"));
                 }

@@ -18,8 +18,7 @@ namespace TalvoDor.PdfStructure
         }
 
         /// <summary>
-        /// The finalizer closes the handle too, so after CloseInterface the same handle is closed a
-        /// second time unless the native side tolerates that.
+        /// The finalizer closes the handle unless CloseInterface has already closed it.
         /// </summary>
         ~PrimitiveInterface()
         {
@@ -32,6 +31,7 @@ namespace TalvoDor.PdfStructure
         public void CloseInterface()
         {
             PrmCloseInterface(handle);
+            GC.SuppressFinalize(this);
             return;
         }
 

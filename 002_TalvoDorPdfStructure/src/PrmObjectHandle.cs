@@ -102,9 +102,9 @@ namespace TalvoDor.PdfStructure
 					p = Marshal.AllocHGlobal(value.Length);
 				}
 				catch (OutOfMemoryException) {
-					// If unmanaged memory cannot be allocated, the stream is left unchanged and no
-					// error is reported.
-					return;
+					// If unmanaged memory cannot be allocated, the stream is left unchanged and the
+					// exception reaches the caller.
+					throw;
 				}
 				Marshal.Copy(value, 0, p, value.Length);
 				PrmObjectHandleSetStream(_interfaceHandle, _handle, p, (uint)value.Length);

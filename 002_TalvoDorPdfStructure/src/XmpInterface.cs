@@ -30,7 +30,7 @@ namespace TalvoDor.PdfStructure
         ~XmpInterface()
         {
             // The finalizer passes the handle to the native close function when the object is
-            // collected.
+            // collected, unless CloseInterface has already closed it.
             XmpCloseInterface(handle);
         }
 
@@ -39,8 +39,9 @@ namespace TalvoDor.PdfStructure
         /// </summary>
         public void CloseInterface()
         {
-            // This passes the same handle to the native close function as the finalizer does.
+            // The finalizer is suppressed, so the handle is closed only once.
             XmpCloseInterface(handle);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary> 
@@ -1452,8 +1453,8 @@ namespace TalvoDor.PdfStructure
         /// <returns>A zero value or any positive value for successful delete; A negativ value for any error.</returns>
         public int DeleteDescriptionItem()
         {
-            // This calls the same native function as DeleteDescription and passes no language.
-            return XmpDeleteDescription(handle);
+            // No language selects the default item, as DeleteTitleItem() does.
+            return XmpDeleteDescriptionItemW(handle, null, null);
         }
 
         /// <summary>
@@ -1802,17 +1803,11 @@ namespace TalvoDor.PdfStructure
             value = "";
             IntPtr pvalue;
             int result = XmpConvertCurrentDateToStrW(handle, out pvalue);
-            // A zero result returns at once, so value stays "". A string is read only for a
-            // non-zero result that came with a pointer.
-            if (result == 0)
-            {
-                return 0;
-            }
-            // A non-zero result without a pointer is reported as 0. The caller then sees success
-            // with an empty value, and the native code is lost.
+            // The string is read whenever a pointer came back; without one value stays "". The
+            // native result is returned either way.
             if (pvalue == IntPtr.Zero)
             {
-                return 0;
+                return result;
             }
             value = Marshal.PtrToStringUni(pvalue);
             return result;
@@ -1829,17 +1824,10 @@ namespace TalvoDor.PdfStructure
             value = "";
             IntPtr pvalue;
             int result = XmpConvertLocalDateToStrW(handle, localTime, out pvalue);
-            // This uses the same early-return pattern as ConvertCurrentDateToStr: only a non-zero
-            // result with a pointer fills value.
-            if (result == 0)
-            {
-                return 0;
-            }
-            // A non-zero result without a pointer is reported as 0. The caller then sees success
-            // with an empty value, and the native code is lost.
+            // As in ConvertCurrentDateToStr: a pointer fills value, and the native result is returned.
             if (pvalue == IntPtr.Zero)
             {
-                return 0;
+                return result;
             }
             value = Marshal.PtrToStringUni(pvalue);
             return result;
@@ -1873,17 +1861,10 @@ namespace TalvoDor.PdfStructure
             value = "";
             IntPtr pvalue;
             int result = XmpConvertFmtDateToStrW(handle, zoneTime, nanosecond, formatNumber, tzSign, tzHout, tzMinute, out pvalue);
-            // This uses the same early-return pattern as ConvertCurrentDateToStr: only a non-zero
-            // result with a pointer fills value.
-            if (result == 0)
-            {
-                return 0;
-            }
-            // A non-zero result without a pointer is reported as 0. The caller then sees success
-            // with an empty value, and the native code is lost.
+            // As in ConvertCurrentDateToStr: a pointer fills value, and the native result is returned.
             if (pvalue == IntPtr.Zero)
             {
-                return 0;
+                return result;
             }
             value = Marshal.PtrToStringUni(pvalue);
             return result;
@@ -1974,7 +1955,8 @@ namespace TalvoDor.PdfStructure
         public int ConvertStrDateToLocal(string dateString, out DateTime localDateTime)
         {
             // The long overload's result decides between the parsed value and the current time.
-            if (ConvertStrDateToLocal(dateString, out long unixTime) == 0)
+            int result = ConvertStrDateToLocal(dateString, out long unixTime);
+            if (result == 0)
             {
                 DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(unixTime);
 
@@ -1984,9 +1966,8 @@ namespace TalvoDor.PdfStructure
             {
                 localDateTime = DateTime.Now;
             }
-            // This always reports 0, whatever the conversion returned. On failure localDateTime is
-            // DateTime.Now, so callers cannot detect a bad dateString from the return value.
-            return 0;
+            // The conversion's result is returned; on failure localDateTime is DateTime.Now.
+            return result;
         }
 
         /// <summary>
@@ -2009,7 +1990,8 @@ namespace TalvoDor.PdfStructure
         public int ConvertStrDateToUtc(string dateString, out DateTime utcDateTime)
         {
             // The long overload's result decides between the parsed value and the current time.
-            if (ConvertStrDateToUtc(dateString, out long utcTime) == 0)
+            int result = ConvertStrDateToUtc(dateString, out long utcTime);
+            if (result == 0)
             {
                 DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(utcTime);
 
@@ -2019,9 +2001,8 @@ namespace TalvoDor.PdfStructure
             {
                 utcDateTime = DateTime.Now;
             }
-            // This always reports 0. On a failed conversion utcDateTime holds DateTime.Now rather
-            // than a parsed value.
-            return 0;
+            // The conversion's result is returned; on failure utcDateTime holds DateTime.Now.
+            return result;
         }
 
         /// <summary>

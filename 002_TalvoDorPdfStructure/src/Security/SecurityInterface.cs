@@ -47,7 +47,7 @@ namespace TalvoDor.PdfStructure.Security
             if (this._disposed)
                 return;
             // The _disposed guard closes the handle at most once, whether Dispose runs again or
-            // the finalizer runs after it.
+            // the finalizer runs after it or after CloseInterface or SignCloseInterface.
             SecCloseInterface(handle);
             this.handle = IntPtr.Zero;
             this._disposed = true;
@@ -93,11 +93,13 @@ namespace TalvoDor.PdfStructure.Security
         public void CloseInterface()
         {
             SecCloseInterface(handle);
+            this._disposed = true;
         }
 
         public void SignCloseInterface()
         {
             SecSignCloseInterface(handle);
+            this._disposed = true;
         }
 
         /// <summary>
@@ -112,6 +114,7 @@ namespace TalvoDor.PdfStructure.Security
                 return ret;
             }
             SecSignCloseInterface(this.handle);
+            this._disposed = true;
             return 0;
         }
 
