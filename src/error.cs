@@ -265,13 +265,13 @@ public enum error
     /// <summary>
     /// Same value as MLP_INIT_FILE_OPEN_ERROR.
     /// </summary>
-    MLP_INITATA_LOAD_ERROR  =  -3,
+    MLP_INIT_DATA_LOAD_ERROR  =  -3,
     
     MLP_LICENSE_ERROR  = -4,
     MLP_ALREADY_OPENED  = -5,
     MLP_FILE_OPEN_ERROR  = -6,            
     MLP_FILE_IS_NOT_PDF  = -7,
-    MLP_FILE_NOTECRYPTED  = -8,
+    MLP_FILE_NOT_DECRYPTED  = -8,
     MLP_FILE_NOT_OPENED  = -9,        
     MLP_OPEN_ERROR  =  -10,
     /// <summary>
@@ -285,15 +285,15 @@ public enum error
     MLP_INVALID_QUALITY  =   -15,
     MLP_NO_OUTPUT_FILE  =  -16,
     MLP_TOO_LARGE_PIXEL  =  -17,        
-    MLPRAW_ERROR= -18,
+    MLP_DRAW_ERROR= -18,
     MLP_MEMORY_ERROR  =   -20,
     MLP_INVALID_CANVAS_SIZE = -21,
     MLP_INVALID_ARG_VALUE  =  -22,
     MLP_INVALID_PICTURE_TYPE  =   -23,
     MLP_INVALID_CMD  =    -24,
-    MLP_NOATA=   -25,
+    MLP_NO_DATA=   -25,
     MLP_FAIL_TO_GET_PAGE  =  -27,
-    MLP_INVALIDATA  =   -30,
+    MLP_INVALID_DATA  =   -30,
     MLP_NO_LICENSE_KEY  =  -31,
     MLP_UNUSABLE_LICENSE  =  -32,
     MLP_EXPIRED_LICENSE  =  -33,

@@ -116,7 +116,7 @@ namespace TalvoDor.PdfStructure.Tests
             Assert.Equal((int)error.MLP_FONT_NOT_FOUND, mod.PaintText(1, 0, 0, "no font yet"));
             Assert.Equal((int)error.MLP_FONT_FILE_NOT_OPENED, mod.RegisterFont("Helvetica", TestData.Path("missing.ttf")));
             Assert.Equal((int)error.MLP_FILE_NOT_EXISTS, mod.RegisterImage(TestData.Path("missing.jpg")));
-            Assert.Equal((int)error.MLP_INVALIDATA, mod.RegisterImage(TestData.Path("sample.pdf")));
+            Assert.Equal((int)error.MLP_INVALID_DATA, mod.RegisterImage(TestData.Path("sample.pdf")));
             Assert.Equal(0, mod.RegisterFont("Helvetica", TestData.Path("tiny.jpg"), out string font));
             Assert.Equal(0, mod.RegisterImage(TestData.Path("tiny.jpg")));
             Assert.Equal((int)error.MLP_INVALID_PAGE_NUMBER, mod.PaintText(3, 0, 0, "page 3"));

@@ -75,7 +75,7 @@ namespace TalvoDor.PdfStructure.Tests
             Assert.False(prm.IsXrefTable());
             Assert.Equal(367, prm.GetXrefOffset());
             Assert.Null(prm.XrefTable());
-            Assert.Equal((int)error.MLP_NOATA, prm.XrefTable(out _));
+            Assert.Equal((int)error.MLP_NO_DATA, prm.XrefTable(out _));
             var entries = prm.XrefStream();
             Assert.Equal(new[] { 0, 1, 2, 3, 5, 6, 7 }, entries.Select(e => e.num));
             Assert.Equal("fnccnnn", new string(entries.Select(e => e.type).ToArray()));

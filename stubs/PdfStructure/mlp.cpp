@@ -180,7 +180,7 @@ EXPORT int MlpGetMetadata(const char** data)
         *data = engine.metadata.data();
         return int(engine.metadata.size());
     } catch (std::exception&) {
-        return MLP_INVALIDATA;
+        return MLP_INVALID_DATA;
     }
 }
 

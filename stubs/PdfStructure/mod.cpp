@@ -149,7 +149,7 @@ unsigned char win_ansi(char16_t c)
 int paint_image(void* h, int n, float x, float y, float scale_w, float scale_h, bool natural)
 {
     return with(h, [&](ModHandle& m) {
-        if (m.image.empty()) return int(MLP_NODATA);
+        if (m.image.empty()) return int(MLP_NO_DATA);
         Resource& r = m.resources[m.image];
         float w = natural ? r.width * scale_w : scale_w, hi = natural ? r.height * scale_h : scale_h;
         Page* p = page(m, n);
@@ -286,7 +286,7 @@ EXPORT int ModRegisterImageA(void* h, const char* path, const char** name)
         if (!f) return int(MLP_FILE_NOT_EXISTS);
         std::string data((std::istreambuf_iterator<char>(f)), std::istreambuf_iterator<char>());
         auto byte = [&](size_t i) { return i < data.size() ? (unsigned char)data[i] : 0; };
-        if (byte(0) != 0xFF || byte(1) != 0xD8) return int(MLP_INVALIDATA);
+        if (byte(0) != 0xFF || byte(1) != 0xD8) return int(MLP_INVALID_DATA);
         int width = 0, height = 0, components = 0;
         for (size_t i = 2; i + 9 < data.size() && byte(i) == 0xFF;) {
             int marker = byte(i + 1);
@@ -301,7 +301,7 @@ EXPORT int ModRegisterImageA(void* h, const char* path, const char** name)
         }
         static const char* spaces[] = {"", "/DeviceGray", "", "/DeviceRGB", "/DeviceCMYK"};
         if (width <= 0 || height <= 0 || components < 1 || components > 4 || !*spaces[components])
-            return int(MLP_INVALIDATA);
+            return int(MLP_INVALID_DATA);
         auto image = QPDFObjectHandle::newStream(engine.pdf.get());
         image.replaceStreamData(data, QPDFObjectHandle::newName("/DCTDecode"), QPDFObjectHandle::newNull());
         auto dict = image.getDict();
@@ -321,7 +321,7 @@ EXPORT int ModRegisterImageA(void* h, const char* path, const char** name)
 
 EXPORT int ModSetImageNameA(void* h, const char* n)
 {
-    return set_current(h, n, "/XObject", &ModHandle::image, MLP_NODATA);
+    return set_current(h, n, "/XObject", &ModHandle::image, MLP_NO_DATA);
 }
 
 EXPORT const char* ModGetImageName(void* h) { return get_current(h, &ModHandle::image); }

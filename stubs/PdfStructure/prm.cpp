@@ -334,12 +334,12 @@ template <class F> int show(void* h, F f)
     return r;
 }
 
-// A dump of an object handed out by itself (none: MLP_NODATA).
+// A dump of an object handed out by itself (none: MLP_NO_DATA).
 auto object_dump(QPDFObjectHandle (*get)(), int pretty)
 {
     return [=](Prm& p, std::string& out) {
         QPDFObjectHandle o = get();
-        if (!o.isInitialized() || o.isNull()) return int(MLP_NODATA);
+        if (!o.isInitialized() || o.isNull()) return int(MLP_NO_DATA);
         write(p, out, o, o.isIndirect() ? p.source_of(o.getObjGen()) : 0, pretty, false, 0, true);
         return 0;
     };
@@ -365,7 +365,7 @@ auto stream_dump(unsigned n)
     return [=](Prm& p, std::string& out) {
         QPDFObjectHandle o = numbered(p, n);
         if (!o.isInitialized()) return int(MLP_INVALID_ARG_VALUE);
-        if (!o.isStream()) return int(MLP_NODATA);
+        if (!o.isStream()) return int(MLP_NO_DATA);
         out = decoded(o);
         return 0;
     };
@@ -375,7 +375,7 @@ auto xref_dump()
 {
     return [](Prm& p, std::string& out) {
         Section s = section(p);
-        if (!s.table && !s.stream) return int(MLP_INVALIDATA);
+        if (!s.table && !s.stream) return int(MLP_INVALID_DATA);
         out = xref_text(s);
         return 0;
     };
@@ -411,13 +411,13 @@ template <class R, class F> R with_object(void* h, OH s, R fail, F f)
     return with_item(h, s, fail, [&](Prm& p, Item it) { return it.ref ? fail : f(p, it); });
 }
 
-// The section's records handed out: their count, or MLP_NODATA when it is the other kind.
+// The section's records handed out: their count, or MLP_NO_DATA when it is the other kind.
 int records(void* h, const Xref** data, bool stream)
 {
     *data = nullptr;
     return with_prm(h, int(MLP_PDF_PARSE_ERROR), [&](Prm& p) {
         Section s = section(p);
-        if (s.stream != stream || (!s.stream && !s.table)) return int(MLP_NODATA);
+        if (s.stream != stream || (!s.stream && !s.table)) return int(MLP_NO_DATA);
         p.xref = s.entries;
         *data = p.xref.data();
         return int(p.xref.size());
@@ -497,7 +497,7 @@ EXPORT int PrmGetXrefOffset(void* h)
 {
     return with_prm(h, int(MLP_PDF_PARSE_ERROR), [](Prm& p) {
         long long at = startxref(*p.input(0));
-        return at < 0 ? int(MLP_INVALIDATA) : int(at);
+        return at < 0 ? int(MLP_INVALID_DATA) : int(at);
     });
 }
 
