@@ -67,12 +67,12 @@ namespace TalvoDor.PdfStructure
 		{
 			get {
 				byte[] mdbuf = null;
-				IntPtr handle = IntPtr.Zero;
-				int mdlen = Structure.MlpGetMetadata(out handle);
+				IntPtr data = IntPtr.Zero;
+				int mdlen = Structure.MlpGetMetadata(out data);
 				// A zero or negative length gives null rather than an empty array.
 				if( mdlen <= 0 ) return null;
 				mdbuf = new byte[mdlen];
-				Marshal.Copy(handle, mdbuf, 0, mdlen);
+				Marshal.Copy(data, mdbuf, 0, mdlen);
 				return mdbuf;
 			}
 		}

@@ -161,9 +161,9 @@ public class ModInterface {
 ////////////////////////////////////////////////////////////////////////////
 // RegisterFont
 ////////////////////////////////////////////////////////////////////////////
-	public int RegisterFont(string requestedFotName, string fontPath, out string fontName) {
+	public int RegisterFont(string requestedFontName, string fontPath, out string fontName) {
 		IntPtr	n = IntPtr.Zero;
-		int rc = ModRegisterFontA(handle, requestedFotName, fontPath, out n);
+		int rc = ModRegisterFontA(handle, requestedFontName, fontPath, out n);
 		// A zero name pointer gives an empty fontName; the return code passes through either way.
 		if(n != IntPtr.Zero) {
 			fontName = Marshal.PtrToStringAnsi(n);
@@ -181,8 +181,8 @@ public class ModInterface {
 		// An empty font path is passed when only a name is given.
 		return ModRegisterFontA(handle, requestedFontName, "", out n);
 	}
-	public int RegisterFont(string requestedFontName, out string fileName) {
-		return RegisterFont(requestedFontName, "", out fileName);
+	public int RegisterFont(string requestedFontName, out string fontName) {
+		return RegisterFont(requestedFontName, "", out fontName);
 	}
 
 ////////////////////////////////////////////////////////////////////////////

@@ -93,12 +93,12 @@ namespace TalvoDor.PdfStructure
         /// Returns the byte length of the stream, or zero or less when no data is available.
         /// </summary>
         [DllImport("PdfStructure.dll")]
-        internal extern static int PrmObjectHandleGetStream(System.IntPtr h, PrmObjectHandle_s referense, out System.IntPtr data);
+        internal extern static int PrmObjectHandleGetStream(System.IntPtr h, PrmObjectHandle_s reference, out System.IntPtr data);
         /// <summary>
         /// The data buffer belongs to the caller and is only borrowed for the duration of the call.
         /// </summary>
         [DllImport("PdfStructure.dll")]
-        internal extern static int PrmObjectHandleSetStream(System.IntPtr h, PrmObjectHandle_s referense, System.IntPtr data, uint length);
+        internal extern static int PrmObjectHandleSetStream(System.IntPtr h, PrmObjectHandle_s reference, System.IntPtr data, uint length);
         [DllImport("PdfStructure.dll")]
         internal extern static PrmObjectHandle_s PrmObjectHandleNumberedObject(System.IntPtr h, uint objectNumber);
         [DllImport("PdfStructure.dll")]

@@ -82,16 +82,16 @@ namespace TalvoDor.PdfStructure
 		public byte[] Stream
 		{
 			get {
-				IntPtr	stzp;
-				int stzl = PrmObjectHandleGetStream(
-					_interfaceHandle, _handle, out stzp);
+				IntPtr	data;
+				int length = PrmObjectHandleGetStream(
+					_interfaceHandle, _handle, out data);
 
 				// A zero or negative length gives null, not an empty array.
-				if (stzl <= 0)
+				if (length <= 0)
 					return null;
 
-				byte[] buffer = new byte[stzl];
-				Marshal.Copy(stzp, buffer, 0, stzl);
+				byte[] buffer = new byte[length];
+				Marshal.Copy(data, buffer, 0, length);
 				return buffer;
 			}
 			set {

@@ -151,11 +151,11 @@ namespace TalvoDor.PdfStructure
         /// </summary>
         /// <param name="namespaceUri">The namaspace URI opf the property</param>
         /// <param name="propertyName">The name of the property</param>
-        /// <param name="optiomBits">Output: The option bits of the property</param>
+        /// <param name="optionBits">Output: The option bits of the property</param>
         /// <returns>Zero if the item is not there or a positive value for the property option bits, a negative value for any error.</returns>
-        public int GetProperty(string namespaceUri, string propertyName, out long optiomBits)
+        public int GetProperty(string namespaceUri, string propertyName, out long optionBits)
         {
-            optiomBits = 0;
+            optionBits = 0;
 
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
@@ -164,9 +164,9 @@ namespace TalvoDor.PdfStructure
             // The value pointer is required by the native signature but is not read. Only the
             // option bits are returned.
             IntPtr propertyValue;
-            // If the guard did not return, optiomBits comes from the native call, not from the 0
+            // If the guard did not return, optionBits comes from the native call, not from the 0
             // set above.
-            return XmpGetPropertyW(handle, namespaceUri, propertyName, out propertyValue, out optiomBits);
+            return XmpGetPropertyW(handle, namespaceUri, propertyName, out propertyValue, out optionBits);
         }
 
         /// <summary>
@@ -397,11 +397,11 @@ namespace TalvoDor.PdfStructure
         /// </summary>
         /// <param name="namespaceUri">Namespace URI of the property</param>
         /// <param name="propertyName">Property name</param>
-        /// <param name="localDateTime">UTC Date/time value</param>
+        /// <param name="utcDateTime">UTC Date/time value</param>
         /// <returns>Zero for success, a negative value for any error</returns>
-        public int SetSimpleUtcDate(string namespaceUri, string propertyName, long localDateTime)
+        public int SetSimpleUtcDate(string namespaceUri, string propertyName, long utcDateTime)
         {
-            return XmpSetSimpleUtcDateW(handle, namespaceUri, propertyName, localDateTime);
+            return XmpSetSimpleUtcDateW(handle, namespaceUri, propertyName, utcDateTime);
         }
 
         /// <summary>
@@ -409,13 +409,13 @@ namespace TalvoDor.PdfStructure
         /// </summary>
         /// <param name="namespaceUri">Namespace URI of the property</param>
         /// <param name="propertyName">Property name</param>
-        /// <param name="localDateTime">UTC Date/time value</param>
+        /// <param name="utcDateTime">UTC Date/time value</param>
         /// <returns>Zero for success, a negative value for any error</returns>
-        public int SetSimpleUtcDate(string namespaceUri, string propertyName, DateTime localDateTime)
+        public int SetSimpleUtcDate(string namespaceUri, string propertyName, DateTime utcDateTime)
         {
             // This conversion depends on the Kind: a Utc value keeps its instant, while Local or
             // Unspecified values are shifted by the machine's offset before conversion to seconds.
-            DateTimeOffset df = new DateTimeOffset(localDateTime);
+            DateTimeOffset df = new DateTimeOffset(utcDateTime);
             return XmpSetSimpleUtcDateW(handle, namespaceUri, propertyName, df.ToUnixTimeSeconds());
         }
 
@@ -596,16 +596,16 @@ namespace TalvoDor.PdfStructure
                 return -0x16;
             }
 
-            IntPtr xmpactualLang, xmpValue;
-            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out xmpactualLang, out xmpValue);
+            IntPtr xmpActualLang, xmpValue;
+            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out xmpActualLang, out xmpValue);
 
             // Each output is filled only from its own non-null pointer, so one may stay "" while
             // the other is set.
             if (result >= 0)
             {
-                if (xmpactualLang != IntPtr.Zero)
+                if (xmpActualLang != IntPtr.Zero)
                 {
-                    actualLang = Marshal.PtrToStringUni(xmpactualLang);
+                    actualLang = Marshal.PtrToStringUni(xmpActualLang);
                 }
                 if (xmpValue != IntPtr.Zero)
                 {
@@ -635,8 +635,8 @@ namespace TalvoDor.PdfStructure
                 return -0x16;
             }
 
-            IntPtr xmpactualLang, xmpValue;
-            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out xmpactualLang, out xmpValue);
+            IntPtr xmpActualLang, xmpValue;
+            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out xmpActualLang, out xmpValue);
 
             if (result >= 0)
             {
@@ -835,14 +835,14 @@ namespace TalvoDor.PdfStructure
         /// <param name="specificLang">Language code; Should not be empty or null</param>
         /// <param name="actualLang">Output: Property language code</param>
         /// <param name="itemValue">Output: Property value</param>
-        /// <param name="optinBits">Output: Option bits</param>
+        /// <param name="optionBits">Output: Option bits</param>
         /// <returns>0 for successful set, a negative value for any error.</returns>
-        public int GetLocalizedText(string namespaceUri, string altTextName, string genericLang, string specificLang, out string actualLang, out string itemValue, out long optinBits)
+        public int GetLocalizedText(string namespaceUri, string altTextName, string genericLang, string specificLang, out string actualLang, out string itemValue, out long optionBits)
         {
             // These outputs start as null, not "", unlike the other getters. Callers must handle
             // null when the native call fails or returns no pointer.
             actualLang = itemValue = null;
-            optinBits = 0;
+            optionBits = 0;
             // Only namespaceUri and altTextName are checked. Empty or null language codes pass
             // through to the native call.
             if (namespaceUri == string.Empty || altTextName == string.Empty)
@@ -850,18 +850,18 @@ namespace TalvoDor.PdfStructure
                 return -0x16;
             }
 
-            IntPtr xmpActualLang, xmpitemValue;
+            IntPtr xmpActualLang, xmpItemValue;
 
-            int result = XmpGetLocalizedTextW(handle, namespaceUri, altTextName, genericLang, specificLang, out xmpActualLang, out xmpitemValue, out optinBits);
+            int result = XmpGetLocalizedTextW(handle, namespaceUri, altTextName, genericLang, specificLang, out xmpActualLang, out xmpItemValue, out optionBits);
             if (result >= 0)
             {
                 if (xmpActualLang != IntPtr.Zero)
                 {
                     actualLang = Marshal.PtrToStringUni(xmpActualLang);
                 }
-                if (xmpitemValue != IntPtr.Zero)
+                if (xmpItemValue != IntPtr.Zero)
                 {
-                    itemValue = Marshal.PtrToStringUni(xmpitemValue);
+                    itemValue = Marshal.PtrToStringUni(xmpItemValue);
                 }
             }
 
@@ -971,13 +971,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Replaces a localized title language item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or  any language, set to an empty string or null; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="titleValue">The title string</param>
         /// <returns>Zero or a positive value for successful replace of the language item; If there is no old language item, this item will be created. A negative value for any error.</returns>
-        public int ReplaceTitle(string genericLaguage, string specificLanguage, string titleValue)
+        public int ReplaceTitle(string genericLanguage, string specificLanguage, string titleValue)
         {
-            return XmpReplaceTitleW(handle, genericLaguage, specificLanguage, titleValue);
+            return XmpReplaceTitleW(handle, genericLanguage, specificLanguage, titleValue);
         }
 
         /// <summary>
@@ -1004,13 +1004,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Sets a localized title language item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or any language, set to an empty string or null; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="titleValue">The title string</param>
         /// <returns>Zero or a positive value for successful progress; A negative value for any error.</returns>
-        public int SetTitle(string genericLaguage, string specificLanguage, string titleValue)
+        public int SetTitle(string genericLanguage, string specificLanguage, string titleValue)
         {
-            return XmpSetTitleW(handle, genericLaguage, specificLanguage, titleValue);
+            return XmpSetTitleW(handle, genericLanguage, specificLanguage, titleValue);
         }
 
         /// <summary>
@@ -1037,17 +1037,17 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Returns a specific localized title string value, identified by the generic and specific language, as well as the actual title string
         /// </summary>
-        /// <param name="genericLaguage">The generic language or null or an empty string to ignore</param>
+        /// <param name="genericLanguage">The generic language or null or an empty string to ignore</param>
         /// <param name="specificLanguage">The specific language string; Should not be an empty string or null</param>
         /// <param name="actualLanguage">Output: Returns the identified language tag
         /// <param name="titleValue">Output: Returns the title text
         /// <returns>A positive value or zero for successful get; A negativ value for any error.</returns>
-        public int GetTitle(string genericLaguage, string specificLanguage, out string actualLanguage, out string titleValue)
+        public int GetTitle(string genericLanguage, string specificLanguage, out string actualLanguage, out string titleValue)
         {
             actualLanguage = null;
             titleValue = null;
             IntPtr xmpActualLanguage, xmpTitleValue;
-            int result = XmpGetTitleW(handle, genericLaguage, specificLanguage, out xmpActualLanguage, out xmpTitleValue);
+            int result = XmpGetTitleW(handle, genericLanguage, specificLanguage, out xmpActualLanguage, out xmpTitleValue);
             // A zero result yields an empty title rather than null. This lets callers tell "found,
             // but empty" apart from an error, which leaves titleValue null.
             if (result == 0)
@@ -1288,13 +1288,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Replaces a localized title language item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or any language, set to an empty string; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="descriptionValue">The title string</param>
         /// <returns>Zero or a positive value for successful replace of the language item; If there is no old language item, this item will be created. A negative value for any error.</returns>
-        public int ReplaceDescription(string genericLaguage, string specificLanguage, string descriptionValue)
+        public int ReplaceDescription(string genericLanguage, string specificLanguage, string descriptionValue)
         {
-            return XmpReplaceDescriptionW(handle, genericLaguage, specificLanguage, descriptionValue);
+            return XmpReplaceDescriptionW(handle, genericLanguage, specificLanguage, descriptionValue);
         }
 
         /// <summary>
@@ -1321,13 +1321,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Sets a localized title language item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or any language, set to an empty string; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="descriptionValue">The title string</param>
         /// <returns>Zero or a positive value for successful progress; A negative value for any error.</returns>
-        public int SetDescription(string genericLaguage, string specificLanguage, string descriptionValue)
+        public int SetDescription(string genericLanguage, string specificLanguage, string descriptionValue)
         {
-            return XmpSetDescriptionW(handle, genericLaguage, specificLanguage, descriptionValue);
+            return XmpSetDescriptionW(handle, genericLanguage, specificLanguage, descriptionValue);
         }
 
         /// <summary>
@@ -1354,17 +1354,17 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Returns a specific localized title string value, identified by the generic and specific language, as well as the actual title string
         /// </summary>
-        /// <param name="genericLaguage">The generic language or null or an empty string to ignore</param>
+        /// <param name="genericLanguage">The generic language or null or an empty string to ignore</param>
         /// <param name="specificLanguage">The specific language string; Should not be an empty string or null</param>
         /// <param name="actualLanguage">Output: Returns the identified language tag
         /// <param name="descriptionValue">Output: Returns the title text
         /// <returns>A positive value or zero for successful get; A negativ value for any error.</returns>
-        public int GetDescriptionItem(string genericLaguage, string specificLanguage, out string actualLanguage, out string descriptionValue)
+        public int GetDescriptionItem(string genericLanguage, string specificLanguage, out string actualLanguage, out string descriptionValue)
         {
             actualLanguage = null;
             descriptionValue = null;
             IntPtr xmpActualLanguage, xmpDescriptionValue;
-            int result = XmpGetDescriptionItemW(handle, genericLaguage, specificLanguage, out xmpActualLanguage, out xmpDescriptionValue);
+            int result = XmpGetDescriptionItemW(handle, genericLanguage, specificLanguage, out xmpActualLanguage, out xmpDescriptionValue);
             if (result == 0)
             {
                 descriptionValue = "";
@@ -1429,12 +1429,12 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Deletes a specific title language item, found by generic language and/or specific language string from the list of titles in multi language alternatives
         /// </summary>
-        /// <param name="genericLaguage">The generic title language tag or null or an empty string to ignore it</param>
+        /// <param name="genericLanguage">The generic title language tag or null or an empty string to ignore it</param>
         /// <param name="specificLanguage">The specific title language tag; Should not be an empty string or null</param>
         /// <returns>A zero value or any positive value for successful delete; A negative value for any error.</returns>
-        public int DeleteDescriptionItem(string genericLaguage, string specificLanguage)
+        public int DeleteDescriptionItem(string genericLanguage, string specificLanguage)
         {
-            return XmpDeleteDescriptionItemW(handle, genericLaguage, specificLanguage);
+            return XmpDeleteDescriptionItemW(handle, genericLanguage, specificLanguage);
         }
 
         /// <summary>
@@ -1621,13 +1621,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Replaces a localized Rights item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or any language, set to an empty string; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="rightsValue">The rights string</param>
         /// <returns>Zero or a positive value for successful replace of the language item; If there is no old language item, this item will be created. A negative value for any error.</returns>
-        public int ReplaceRights(string genericLaguage, string specificLanguage, string rightsValue)
+        public int ReplaceRights(string genericLanguage, string specificLanguage, string rightsValue)
         {
-            return XmpReplaceRightsW(handle, genericLaguage, specificLanguage, rightsValue);
+            return XmpReplaceRightsW(handle, genericLanguage, specificLanguage, rightsValue);
         }
 
         /// <summary>
@@ -1654,13 +1654,13 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Sets a localized Rights item of the Dublin Core schema
         /// </summary>
-        /// <param name="genericLaguage">The generic laguage tag; This parameter is optional</param>
+        /// <param name="genericLanguage">The generic laguage tag; This parameter is optional</param>
         /// <param name="specificLanguage">The specific language tag, e.g.: en-US, en-UK, en-AT, de-DE; For empty languages or any language, set to an empty string; ATTENTION: There should be always a xml:lang tag!</param>
         /// <param name="rightsValue">Rights string</param>
         /// <returns>Zero or a positive value for successful progress; A negative value for any error.</returns>
-        public int SetRights(string genericLaguage, string specificLanguage, string rightsValue)
+        public int SetRights(string genericLanguage, string specificLanguage, string rightsValue)
         {
-            return XmpSetRightsW(handle, genericLaguage, specificLanguage, rightsValue);
+            return XmpSetRightsW(handle, genericLanguage, specificLanguage, rightsValue);
         }
 
         /// <summary>
@@ -1687,22 +1687,22 @@ namespace TalvoDor.PdfStructure
         /// <summary>
         /// Replaces a Adobe rights Web statement item ot the Dublic Core Rights items. The given item will be created if it does not exist.
         /// </summary>
-        /// <param name="keywordsValue">The rights Web statement referring an online copy of this documemnt</param>
+        /// <param name="rightsWebStatementValue">The rights Web statement referring an online copy of this documemnt</param>
         /// <returns>A zero value or any positive value for successful item replace or creation; A negative value for any error.</returns>
-        public int ReplaceRightsWebStatement(string keywordsValue)
+        public int ReplaceRightsWebStatement(string rightsWebStatementValue)
         {
-            return XmpReplaceRightsWebStatementW(handle, keywordsValue);
+            return XmpReplaceRightsWebStatementW(handle, rightsWebStatementValue);
         }
 
         /// <summary>
         /// Adds a Adobe rights Web statement item ot the Dublic Core Rights items. The given item will be created if it does not exist.
         /// </summary>
-        /// <param name="keywordsValue">The rights Web statement referring an online copy of this documemnt</param>
+        /// <param name="rightsWebStatementValue">The rights Web statement referring an online copy of this documemnt</param>
         /// <returns>A zero value or any positive value for successful item replace or creation; A negative value for any error.</returns>
-        public int RightsWebStatement(string keywordsValue)
+        public int RightsWebStatement(string rightsWebStatementValue)
         {
             // This calls the same native function as ReplaceRightsWebStatement.
-            return XmpReplaceRightsWebStatementW(handle, keywordsValue);
+            return XmpReplaceRightsWebStatementW(handle, rightsWebStatementValue);
         }
 
         /// <summary>
@@ -1852,15 +1852,15 @@ namespace TalvoDor.PdfStructure
         /// <param name="nanosecond">Fractional seconds of the time</param>
         /// <param name="formatNumber">Output format ids: 1=year-month-day_ISO_basic_format; 2=year-dash-month-dash-day_ISO_basic_format; 3=basic_ISO_format; 4=extended_ISO_format</param>
         /// <param name="tzSign">Sign of the timezone</param>
-        /// <param name="tzHout">Hour of the timezone</param>
+        /// <param name="tzHour">Hour of the timezone</param>
         /// <param name="tzMinute">Minute of the timezone</param>
         /// <param name="value">Formatted date in XMP metadata time format</param>
         /// <returns>Zero for successful value creation, a negative value for any error.</returns>
-        public int ConvertFmtDateToStr(long zoneTime, int nanosecond, int formatNumber, int tzSign, int tzHout, int tzMinute, out string value)
+        public int ConvertFmtDateToStr(long zoneTime, int nanosecond, int formatNumber, int tzSign, int tzHour, int tzMinute, out string value)
         {
             value = "";
             IntPtr pvalue;
-            int result = XmpConvertFmtDateToStrW(handle, zoneTime, nanosecond, formatNumber, tzSign, tzHout, tzMinute, out pvalue);
+            int result = XmpConvertFmtDateToStrW(handle, zoneTime, nanosecond, formatNumber, tzSign, tzHour, tzMinute, out pvalue);
             // As in ConvertCurrentDateToStr: a pointer fills value, and the native result is returned.
             if (pvalue == IntPtr.Zero)
             {
@@ -1877,14 +1877,14 @@ namespace TalvoDor.PdfStructure
         /// <param name="nanosecond">Fractional seconds of the time</param>
         /// <param name="formatNumber">Output format ids: 1=year-month-day_ISO_basic_format; 2=year-dash-month-dash-day_ISO_basic_format; 3=basic_ISO_format; 4=extended_ISO_format</param>
         /// <param name="tzSign">Sign of the timezone</param>
-        /// <param name="tzHout">Hour of the timezone</param>
+        /// <param name="tzHour">Hour of the timezone</param>
         /// <param name="tzMinute">Minute of the timezone</param>
         /// <param name="value">Formatted date in XMP metadata time format</param>
         /// <returns>Zero for successful value creation, a negative value for any error.</returns>
-        public int ConvertFmtDateToStr(DateTime zoneDateTime, int nanosecond, int formatNumber, int tzSign, int tzHout, int tzMinute, out string value)
+        public int ConvertFmtDateToStr(DateTime zoneDateTime, int nanosecond, int formatNumber, int tzSign, int tzHour, int tzMinute, out string value)
         {
             // Seconds are truncated, and Unspecified Kind is interpreted as machine-local time.
-            return ConvertFmtDateToStr(new DateTimeOffset(zoneDateTime).ToUnixTimeSeconds(), nanosecond, formatNumber, tzSign, tzHout, tzMinute, out value);
+            return ConvertFmtDateToStr(new DateTimeOffset(zoneDateTime).ToUnixTimeSeconds(), nanosecond, formatNumber, tzSign, tzHour, tzMinute, out value);
         }
 
         /// <summary>
@@ -2146,16 +2146,16 @@ namespace TalvoDor.PdfStructure
         protected static extern int XmpDoesArrayItemExistW(IntPtr h, string uri, string prop, int index);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
-        protected static extern int XmpGetArrayItemW(IntPtr h, string uri, string prop, int index, out IntPtr arrayVlue);
+        protected static extern int XmpGetArrayItemW(IntPtr h, string uri, string prop, int index, out IntPtr arrayValue);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
-        protected static extern int XmpSetArrayItemW(IntPtr h, string uri, string prop, int index, string arrayVlue);
+        protected static extern int XmpSetArrayItemW(IntPtr h, string uri, string prop, int index, string arrayValue);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
-        protected static extern int XmpInsertArrayItemW(IntPtr h, string uri, string prop, int index, string arrayVlue);
+        protected static extern int XmpInsertArrayItemW(IntPtr h, string uri, string prop, int index, string arrayValue);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
-        protected static extern int XmpSetArrayAltLangTextW(IntPtr h, string uri, string prop, string generic, string specific, string arrayVlue);
+        protected static extern int XmpSetArrayAltLangTextW(IntPtr h, string uri, string prop, string generic, string specific, string arrayValue);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
         protected static extern int XmpGetArrayAltLangTextW(IntPtr h, string uri, string prop, string generic, string specific, out IntPtr actual, out IntPtr value);
@@ -2164,7 +2164,7 @@ namespace TalvoDor.PdfStructure
         protected static extern int XmpDeleteArrayAltLangTextW(IntPtr h, string uri, string prop, string generic, string specific);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
-        protected static extern int XmpAppendArrayItemW(IntPtr h, string uri, string prop, string arrayVlue);
+        protected static extern int XmpAppendArrayItemW(IntPtr h, string uri, string prop, string arrayValue);
 
         [DllImport(@"PdfStructure.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
         protected static extern int XmpDeleteArrayItemW(IntPtr h, string namespaceUri, string propertyName, int itemIndex);

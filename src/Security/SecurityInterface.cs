@@ -200,9 +200,9 @@ namespace TalvoDor.PdfStructure.Security
         /// IntPtr.Zero is passed for the error message pointer. The SignerCertificateSubject setter
         /// drops the return code.
         /// </summary>
-        public int SetSignerCertificateSubject(string sublect)
+        public int SetSignerCertificateSubject(string subject)
         {
-            return SecSetSignerCertificateSubjectW(handle, sublect, IntPtr.Zero);
+            return SecSetSignerCertificateSubjectW(handle, subject, IntPtr.Zero);
         }
         /// <summary>
         /// A null subjs throws NullReferenceException on subjs.Length. The array length is passed
