@@ -86,7 +86,7 @@ namespace TalvoDor.PdfStructure
 				int p = 0;
 				// The call's return value is ignored; p starts at 0 and is returned as the native
 				// side leaves it.
-				Structure.MlpGetDocumentInfo(1201, out p);
+				Structure.MlpGetDocumentInfo((int)DocumentOpt.PERMISSION_FLAG, out p);
 				return p;
 			}
 		}
@@ -98,7 +98,7 @@ namespace TalvoDor.PdfStructure
 		{
 			get {
 				int p = 0;
-				Structure.MlpGetDocumentInfo(1202, out p);
+				Structure.MlpGetDocumentInfo((int)DocumentOpt.OCG_COUNT, out p);
 				return p;
 			}
 		}

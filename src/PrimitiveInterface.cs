@@ -433,7 +433,7 @@ namespace TalvoDor.PdfStructure
             {
                 // An allocation failure is reported as this fixed negative status instead of
                 // throwing.
-                return -2147483628;
+                return (int)error.STC_MEMORY_ERROR;
             }
 
             // The buffer is released right after the native call, so the native side must not keep

@@ -73,7 +73,7 @@ namespace TalvoDor.PdfStructure
 
             // This is the fixed negative code that every empty-name guard in this class returns,
             // so callers can check for one value.
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
         
         /// <summary>
@@ -102,7 +102,7 @@ namespace TalvoDor.PdfStructure
             // including the early return.
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
             IntPtr propertyValue;
             long optionBits;
@@ -132,7 +132,7 @@ namespace TalvoDor.PdfStructure
 
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
             IntPtr propertyValue;
             // optionBits is overwritten by the native call, so its earlier 0 only survives the
@@ -159,7 +159,7 @@ namespace TalvoDor.PdfStructure
 
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
             // The value pointer is required by the native signature but is not read. Only the
             // option bits are returned.
@@ -195,7 +195,7 @@ namespace TalvoDor.PdfStructure
                 return XmpDoesSimplePropertyExistW(handle, namespaceUri, propertyName);
             }
 
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace TalvoDor.PdfStructure
 
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
 
             IntPtr simpleValue;
@@ -468,7 +468,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpDoesArrayPropertyExistW(handle, namespaceUri, propertyName);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpDoesArrayItemExistW(handle, namespaceUri, propertyName, itemIndex);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpCountArrayItemsW(handle, namespaceUri, propertyName);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace TalvoDor.PdfStructure
             value = "";
             if (namespaceUri == string.Empty || propertyName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
             IntPtr arrayValue;
             int result = XmpGetArrayItemW(handle, namespaceUri, propertyName, itemIndex, out arrayValue);
@@ -593,7 +593,7 @@ namespace TalvoDor.PdfStructure
             // null, and is passed through as given.
             if (namespaceUri == string.Empty || propertyName == string.Empty || specificLang == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
 
             IntPtr xmpActualLang, xmpValue;
@@ -632,7 +632,7 @@ namespace TalvoDor.PdfStructure
             value = "";
             if (namespaceUri == string.Empty || propertyName == string.Empty || specificLang == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
 
             IntPtr xmpActualLang, xmpValue;
@@ -793,7 +793,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpDoesStructurePropertyExistW(handle, namespaceUri, propertyName);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -810,7 +810,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpDoesStructureFieldExistW(handle, namespaceUri, propertyName, fieldUri, fieldName);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace TalvoDor.PdfStructure
             // through to the native call.
             if (namespaceUri == string.Empty || altTextName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
 
             IntPtr xmpActualLang, xmpItemValue;
@@ -882,7 +882,7 @@ namespace TalvoDor.PdfStructure
             value = "";
             if (namespaceUri == string.Empty || propertyName == string.Empty || fieldUri == string.Empty || fieldName == string.Empty)
             {
-                return -0x16;
+                return (int)error.MLP_INVALID_ARG_VALUE;
             }
             IntPtr fieldValue;
             int result = XmpGetStructureFieldW(handle, namespaceUri, propertyName, fieldUri, fieldName, out fieldValue);
@@ -1057,7 +1057,7 @@ namespace TalvoDor.PdfStructure
             // Besides positive results, two specific negative codes are treated as carrying usable
             // output pointers, so actualLanguage and titleValue are filled for them too. Any other
             // negative result leaves both outputs null.
-            if ((result > 0) || (result == -2147482347) || (result == -2147483565))
+            if ((result > 0) || (result == (int)error.STC_XMP_NO_TITLE) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpActualLanguage != IntPtr.Zero)
                 {
@@ -1206,7 +1206,7 @@ namespace TalvoDor.PdfStructure
             // Every non-negative result and two specific negative codes count as readable here.
             // For any of them, creators becomes "" when no pointer came back, never null. Any
             // other negative code leaves creators null.
-            if ((result >= 0) || (result == -2147482346) || (result == -2147483565))
+            if ((result >= 0) || (result == (int)error.STC_XMP_NO_CREATOR) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpValue == IntPtr.Zero)
                 {
@@ -1233,7 +1233,7 @@ namespace TalvoDor.PdfStructure
             int result = XmpGetCreatorIndexW(handle, itemIndex, out xmpValue);
             // This accepts the same results and negative codes as GetCreator, so both creator
             // getters fill their output under identical conditions.
-            if ((result >= 0) || (result == -2147482346) || (result == -2147483565))
+            if ((result >= 0) || (result == (int)error.STC_XMP_NO_CREATOR) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpValue == IntPtr.Zero)
                 {
@@ -1371,7 +1371,7 @@ namespace TalvoDor.PdfStructure
             }
             // This mirrors GetTitle, but the first accepted negative code differs from the title
             // one. Keep each list matched to its own native call rather than sharing one.
-            if ((result > 0) || (result == -2147482345) || (result == -2147483565))
+            if ((result > 0) || (result == (int)error.STC_XMP_NO_DESCRIPTION) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpActualLanguage != IntPtr.Zero)
                 {
@@ -1503,7 +1503,7 @@ namespace TalvoDor.PdfStructure
             }
             // Keywords accept two extra negative codes plus the shared one. The value is read from
             // the pointer for those as well as for positive results.
-            if ((result > 0) || (result == -2147482343) || (result == -2147482344) || (result == -2147483565))
+            if ((result > 0) || (result == (int)error.STC_XMP_NO_KEYWORDS) || (result == (int)error.STC_XMP_NO_SUBJECT) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpKeywordsValue != IntPtr.Zero)
                 {
@@ -1564,7 +1564,7 @@ namespace TalvoDor.PdfStructure
             }
             // Only one of the two keyword-specific codes is accepted here, alongside the shared
             // one. The subject and keyword code lists are not interchangeable.
-            if ((result > 0) || (result == -2147482344) || (result == -2147483565))
+            if ((result > 0) || (result == (int)error.STC_XMP_NO_SUBJECT) || (result == (int)error.STC_XMP_ARRAY_HAS_NO_ITEM))
             {
                 if (xmpSubjectValue != IntPtr.Zero)
                 {
@@ -1755,7 +1755,7 @@ namespace TalvoDor.PdfStructure
             {
                 return XmpDumpObjectToFileW(handle, fileName);
             }
-            return -0x16;
+            return (int)error.MLP_INVALID_ARG_VALUE;
         }
 
         /// <summary>

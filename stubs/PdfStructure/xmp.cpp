@@ -118,8 +118,8 @@ bool registered(S ns)
     return xmp_namespace_prefix(ns.c_str(), prefix.p);
 }
 
-// Runs f(x, ns, name) for a property call: -0x16 for an empty name, STC_XMP_INVALID_NS_URI for
-// an unregistered namespace.
+// Runs f(x, ns, name) for a property call: MLP_INVALID_ARG_VALUE for an empty name,
+// STC_XMP_INVALID_NS_URI for an unregistered namespace.
 template <class F> int prop(void* h, W uri, W name, F f)
 {
     return run(h, [&](Xmp& x) {
@@ -286,7 +286,8 @@ int delete_lang(Xmp& x, S ns, S name, W generic, W specific, int missing)
     return xmp_delete_localized_text(x.xmp, ns.c_str(), name.c_str(), g.c_str(), s.c_str()) ? 0 : toolkit();
 }
 
-// The path of a struct's field: -0x16 for an empty name, STC_XMP_INVALID_NS_URI for an unknown namespace.
+// The path of a struct's field: MLP_INVALID_ARG_VALUE for an empty name, STC_XMP_INVALID_NS_URI
+// for an unknown namespace.
 int field(S name, W uri, W fieldName, std::string& path)
 {
     std::string ns = utf8(uri), f = utf8(fieldName);
