@@ -66,12 +66,10 @@ namespace TalvoDor.PdfStructure
 		public byte[] Metadata
 		{
 			get {
-				byte[] mdbuf = null;
-				IntPtr data = IntPtr.Zero;
-				int mdlen = Structure.MlpGetMetadata(out data);
+				int mdlen = Structure.MlpGetMetadata(out IntPtr data);
 				// A zero or negative length gives null rather than an empty array.
 				if( mdlen <= 0 ) return null;
-				mdbuf = new byte[mdlen];
+				byte[] mdbuf = new byte[mdlen];
 				Marshal.Copy(data, mdbuf, 0, mdlen);
 				return mdbuf;
 			}

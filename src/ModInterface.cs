@@ -173,13 +173,11 @@ public class ModInterface {
 		return rc;
 	}
 	public int RegisterFont(string requestedFontName, string fontPath) {
-		IntPtr	n = IntPtr.Zero;
-		return ModRegisterFontA(handle, requestedFontName, fontPath, out n);
+		return ModRegisterFontA(handle, requestedFontName, fontPath, out _);
 	}
 	public int RegisterFont(string requestedFontName) {
-		IntPtr	n = IntPtr.Zero;
 		// An empty font path is passed when only a name is given.
-		return ModRegisterFontA(handle, requestedFontName, "", out n);
+		return ModRegisterFontA(handle, requestedFontName, "", out _);
 	}
 	public int RegisterFont(string requestedFontName, out string fontName) {
 		return RegisterFont(requestedFontName, "", out fontName);
@@ -201,8 +199,7 @@ public class ModInterface {
 		return rc;
 	}
 	public int RegisterImage(string imagePath) {
-		IntPtr	n = IntPtr.Zero;
-		return ModRegisterImageA(handle, imagePath, out n);
+		return ModRegisterImageA(handle, imagePath, out _);
 	}
 
 ////////////////////////////////////////////////////////////////////////////
@@ -450,7 +447,7 @@ public class ModInterface {
 	public int PaintEllipsePos(int pageNumber, double xPos, double yPos, double diameter) {
 		diameter = Math.Abs(diameter);
 		// Example: xPos 5 with diameter 8 gives radius 4 and centre x 9.
-		float radius = (float)(Math.Abs(diameter)*0.5);
+		float radius = (float)(diameter*0.5);
 		return ModPaintEllipse(handle, pageNumber, (float)(xPos+radius), (float)(yPos+radius), (float)diameter, (float)diameter);
 	}
 

@@ -32,7 +32,6 @@ namespace TalvoDor.PdfStructure
         {
             PrmCloseInterface(handle);
             GC.SuppressFinalize(this);
-            return;
         }
 
         /// <summary>
@@ -214,7 +213,7 @@ namespace TalvoDor.PdfStructure
         public bool NumberedObjectHasStream(uint objectNumber)
         {
             // Only a positive native result means true; zero and negative errors both give false.
-            return PrmNumberedObjectHasStream(handle, objectNumber) > 0 ? true : false;
+            return PrmNumberedObjectHasStream(handle, objectNumber) > 0;
         }
 
         public int GetXrefOffset()
@@ -224,7 +223,7 @@ namespace TalvoDor.PdfStructure
 
         public bool IsXrefTable()
         {
-            return PrmIsXrefTable(handle) > 0 ? true : false;
+            return PrmIsXrefTable(handle) > 0;
         }
 
         /// <summary>
@@ -233,19 +232,17 @@ namespace TalvoDor.PdfStructure
         /// </summary>
         public bool IsXrefStream(out int num, out int gen)
         {
-            return PrmIsXrefStream(handle, out num, out gen) > 0 ? true : false;
+            return PrmIsXrefStream(handle, out num, out gen) > 0;
         }
 
         public bool IsXrefStream(out int num)
         {
-            int gen;
-            return IsXrefStream(out num, out gen);
+            return IsXrefStream(out num, out _);
         }
 
         public bool IsXrefStream()
         {
-            int num, gen;
-            return IsXrefStream(out num, out gen);
+            return IsXrefStream(out _, out _);
         }
 
         /// <summary>
@@ -276,8 +273,8 @@ namespace TalvoDor.PdfStructure
                     objAry[i] = new PrmDocumentXref();
                     // Each record is copied into managed memory, so the native array is no longer
                     // needed once the loop finishes.
-                    objAry[i]._handle = (PrmDocumentXref_s)Marshal.PtrToStructure(nextP, typeof(PrmDocumentXref_s));
-                    nextP = new IntPtr(nextP.ToInt64() + Marshal.SizeOf(typeof(PrmDocumentXref_s)));
+                    objAry[i]._handle = Marshal.PtrToStructure<PrmDocumentXref_s>(nextP);
+                    nextP = new IntPtr(nextP.ToInt64() + Marshal.SizeOf<PrmDocumentXref_s>());
                 }
             }
             else
@@ -286,8 +283,8 @@ namespace TalvoDor.PdfStructure
                 for (int i = 0; i < count; i ++)
                 {
                     objAry[i] = new PrmDocumentXref();
-                    objAry[i]._handle = (PrmDocumentXref_s)Marshal.PtrToStructure(nextP, typeof(PrmDocumentXref_s));
-                    nextP = new IntPtr(nextP.ToInt32() + Marshal.SizeOf(typeof(PrmDocumentXref_s)));
+                    objAry[i]._handle = Marshal.PtrToStructure<PrmDocumentXref_s>(nextP);
+                    nextP = new IntPtr(nextP.ToInt32() + Marshal.SizeOf<PrmDocumentXref_s>());
                 }
             }
 
@@ -328,8 +325,8 @@ namespace TalvoDor.PdfStructure
                 for (int i = 0; i < count; i ++)
                 {
                     objAry[i] = new PrmDocumentXref();
-                    objAry[i]._handle = (PrmDocumentXref_s)Marshal.PtrToStructure(nextP, typeof(PrmDocumentXref_s));
-                    nextP = new IntPtr(nextP.ToInt64() + Marshal.SizeOf(typeof(PrmDocumentXref_s)));
+                    objAry[i]._handle = Marshal.PtrToStructure<PrmDocumentXref_s>(nextP);
+                    nextP = new IntPtr(nextP.ToInt64() + Marshal.SizeOf<PrmDocumentXref_s>());
                 }
             }
             else
@@ -338,8 +335,8 @@ namespace TalvoDor.PdfStructure
                 for (int i = 0; i < count; i ++)
                 {
                     objAry[i] = new PrmDocumentXref();
-                    objAry[i]._handle = (PrmDocumentXref_s)Marshal.PtrToStructure(nextP, typeof(PrmDocumentXref_s));
-                    nextP = new IntPtr(nextP.ToInt32() + Marshal.SizeOf(typeof(PrmDocumentXref_s)));
+                    objAry[i]._handle = Marshal.PtrToStructure<PrmDocumentXref_s>(nextP);
+                    nextP = new IntPtr(nextP.ToInt32() + Marshal.SizeOf<PrmDocumentXref_s>());
                 }
             }
 
@@ -448,7 +445,7 @@ namespace TalvoDor.PdfStructure
         public int ObjectHandleSetStream(PrmObjectHandle objectHandle, byte[] data)
         {
             // Writes the whole array.
-            return ObjectHandleSetStream(objectHandle, data, (uint)(data.Length));
+            return ObjectHandleSetStream(objectHandle, data, (uint)data.Length);
         }
 
         public PrmObjectHandle ObjectHandleNumberedObject(uint objectNumber)

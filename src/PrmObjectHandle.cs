@@ -97,15 +97,9 @@ namespace TalvoDor.PdfStructure
 			set {
 				// An empty array sends nothing to the native side; a null value throws here.
 				if (value.Length == 0) return;
-				IntPtr p;
-				try {
-					p = Marshal.AllocHGlobal(value.Length);
-				}
-				catch (OutOfMemoryException) {
-					// If unmanaged memory cannot be allocated, the stream is left unchanged and the
-					// exception reaches the caller.
-					throw;
-				}
+				// If unmanaged memory cannot be allocated, the stream is left unchanged and the
+				// exception reaches the caller.
+				IntPtr p = Marshal.AllocHGlobal(value.Length);
 				Marshal.Copy(value, 0, p, value.Length);
 				PrmObjectHandleSetStream(_interfaceHandle, _handle, p, (uint)value.Length);
 				// The unmanaged copy lives only for the duration of the native call.

@@ -1,5 +1,3 @@
-using TalvoDor.PdfStructure;
-
 namespace TalvoDor.PdfStructure
 {
     /// <summary>

@@ -163,10 +163,9 @@ namespace TalvoDor.PdfStructure
             }
             // The value pointer is required by the native signature but is not read. Only the
             // option bits are returned.
-            IntPtr propertyValue;
             // If the guard did not return, optionBits comes from the native call, not from the 0
             // set above.
-            return XmpGetPropertyW(handle, namespaceUri, propertyName, out propertyValue, out optionBits);
+            return XmpGetPropertyW(handle, namespaceUri, propertyName, out _, out optionBits);
         }
 
         /// <summary>
@@ -305,9 +304,7 @@ namespace TalvoDor.PdfStructure
             {
                 // FromUnixTimeSeconds(0) is 1970-01-01T00:00:00Z. LocalDateTime shifts it by the
                 // machine's zone, for example to 02:00 at UTC+2.
-                DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(unixTime);
-
-                dateTime = df.LocalDateTime;
+                dateTime = DateTimeOffset.FromUnixTimeSeconds(unixTime).LocalDateTime;
                 return result;
             }
 
@@ -342,11 +339,9 @@ namespace TalvoDor.PdfStructure
             int result = XmpGetSimpleUtcDateW(handle, namespaceUri, propertyName, out long unixTime);
             if (result == 0)
             {
-                DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(unixTime);
-
                 // LocalDateTime converts the UTC instant to the machine's zone, so the returned
                 // DateTime has Kind Local.
-                dateTime = df.LocalDateTime;
+                dateTime = DateTimeOffset.FromUnixTimeSeconds(unixTime).LocalDateTime;
                 return result;
             }
 
@@ -388,8 +383,7 @@ namespace TalvoDor.PdfStructure
         {
             // A DateTime with Kind Unspecified is treated as local. For example, 2020-01-01 12:00
             // at UTC+1 becomes 11:00Z, which is 1577876400 seconds.
-            DateTimeOffset df = new DateTimeOffset(localDateTime);
-            return XmpSetSimpleLocalDateW(handle, namespaceUri, propertyName, df.ToUnixTimeSeconds());
+            return XmpSetSimpleLocalDateW(handle, namespaceUri, propertyName, new DateTimeOffset(localDateTime).ToUnixTimeSeconds());
         }
 
         /// <summary>
@@ -415,8 +409,7 @@ namespace TalvoDor.PdfStructure
         {
             // This conversion depends on the Kind: a Utc value keeps its instant, while Local or
             // Unspecified values are shifted by the machine's offset before conversion to seconds.
-            DateTimeOffset df = new DateTimeOffset(utcDateTime);
-            return XmpSetSimpleUtcDateW(handle, namespaceUri, propertyName, df.ToUnixTimeSeconds());
+            return XmpSetSimpleUtcDateW(handle, namespaceUri, propertyName, new DateTimeOffset(utcDateTime).ToUnixTimeSeconds());
         }
 
         /// <summary>
@@ -452,8 +445,7 @@ namespace TalvoDor.PdfStructure
         {
             // Sub-second precision is dropped by ToUnixTimeSeconds, so fractions must be passed
             // through nanosecond.
-            DateTimeOffset df = new DateTimeOffset(zoneDateTime);
-            return XmpSetSimpleDateFmtW(handle, namespaceUri, propertyName, df.ToUnixTimeSeconds(), nanosecond, formatNumber, tzSign, tzHour, tzMinute);
+            return XmpSetSimpleDateFmtW(handle, namespaceUri, propertyName, new DateTimeOffset(zoneDateTime).ToUnixTimeSeconds(), nanosecond, formatNumber, tzSign, tzHour, tzMinute);
         }
 
         /// <summary>
@@ -635,8 +627,8 @@ namespace TalvoDor.PdfStructure
                 return (int)error.MLP_INVALID_ARG_VALUE;
             }
 
-            IntPtr xmpActualLang, xmpValue;
-            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out xmpActualLang, out xmpValue);
+            IntPtr xmpValue;
+            int result = XmpGetArrayAltLangTextW(handle, namespaceUri, propertyName, genericLang, specificLang, out _, out xmpValue);
 
             if (result >= 0)
             {
@@ -1401,7 +1393,7 @@ namespace TalvoDor.PdfStructure
             actualLanguage = null;
             descriptionValue = null;
             // This passes null as the generic language, while the title overloads pass "".
-            return GetDescriptionItem((string)null, specificLanguage, out actualLanguage, out descriptionValue);
+            return GetDescriptionItem(null, specificLanguage, out actualLanguage, out descriptionValue);
         }
 
         /// <summary>
@@ -1414,7 +1406,7 @@ namespace TalvoDor.PdfStructure
         {
             descriptionValue = null;
             // The actual language output is discarded.
-            return GetDescriptionItem((string)null, specificLanguage, out _, out descriptionValue);
+            return GetDescriptionItem(null, specificLanguage, out _, out descriptionValue);
         }
 
         /// <summary>
@@ -1923,9 +1915,7 @@ namespace TalvoDor.PdfStructure
             {
                 // Only the seconds are converted. The timezone outputs are returned separately and
                 // are not applied to zoneDateTime.
-                DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(unixTime);
-
-                zoneDateTime = df.LocalDateTime;
+                zoneDateTime = DateTimeOffset.FromUnixTimeSeconds(unixTime).LocalDateTime;
                 return result;
             }
             // On failure the output is the current time, not default(DateTime), unlike
@@ -1958,9 +1948,7 @@ namespace TalvoDor.PdfStructure
             int result = ConvertStrDateToLocal(dateString, out long unixTime);
             if (result == 0)
             {
-                DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(unixTime);
-
-                localDateTime = df.LocalDateTime;
+                localDateTime = DateTimeOffset.FromUnixTimeSeconds(unixTime).LocalDateTime;
             }
             else
             {
@@ -1993,9 +1981,7 @@ namespace TalvoDor.PdfStructure
             int result = ConvertStrDateToUtc(dateString, out long utcTime);
             if (result == 0)
             {
-                DateTimeOffset df = DateTimeOffset.FromUnixTimeSeconds(utcTime);
-
-                utcDateTime = df.LocalDateTime;
+                utcDateTime = DateTimeOffset.FromUnixTimeSeconds(utcTime).LocalDateTime;
             }
             else
             {

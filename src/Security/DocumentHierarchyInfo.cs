@@ -374,7 +374,7 @@ namespace TalvoDor.PdfStructure.Security
                 IntPtr p = d.cms_CRLs_d;
                 for (int i = 0; i < d.cms_CRLs_nData; i++)
                 {
-                    EachRevokedData_i s = (EachRevokedData_i)Marshal.PtrToStructure(p, typeof(EachRevokedData_i));
+                    EachRevokedData_i s = Marshal.PtrToStructure<EachRevokedData_i>(p);
                     this.cms_CRLs[i] = new byte[s.len];
                     Marshal.Copy(s.data, this.cms_CRLs[i], 0, (int)s.len);
                     p += Marshal.SizeOf<EachRevokedData_i>();
@@ -393,7 +393,7 @@ namespace TalvoDor.PdfStructure.Security
                 IntPtr p = d.cms_OCSPs_d;
                 for (int i = 0; i < d.cms_OCSPs_nData; i++)
                 {
-                    EachRevokedData_i s = (EachRevokedData_i)Marshal.PtrToStructure(p, typeof(EachRevokedData_i));
+                    EachRevokedData_i s = Marshal.PtrToStructure<EachRevokedData_i>(p);
                     this.cms_OCSPs[i] = new byte[s.len];
                     Marshal.Copy(s.data, this.cms_OCSPs[i], 0, (int)s.len);
                     p += Marshal.SizeOf<EachRevokedData_i>();
@@ -412,7 +412,7 @@ namespace TalvoDor.PdfStructure.Security
                 IntPtr p = d.dss_CRLs_d;
                 for (int i = 0; i < d.dss_CRLs_nData; i++)
                 {
-                    EachRevokedData_i s = (EachRevokedData_i)Marshal.PtrToStructure(p, typeof(EachRevokedData_i));
+                    EachRevokedData_i s = Marshal.PtrToStructure<EachRevokedData_i>(p);
                     this.dss_CRLs[i] = new byte[s.len];
                     Marshal.Copy(s.data, this.dss_CRLs[i], 0, (int)s.len);
                     p += Marshal.SizeOf<EachRevokedData_i>();
@@ -431,7 +431,7 @@ namespace TalvoDor.PdfStructure.Security
                 IntPtr p = d.dss_OCSPs_d;
                 for (int i = 0; i < d.dss_OCSPs_nData; i++)
                 {
-                    EachRevokedData_i s = (EachRevokedData_i)Marshal.PtrToStructure(p, typeof(EachRevokedData_i));
+                    EachRevokedData_i s = Marshal.PtrToStructure<EachRevokedData_i>(p);
                     this.dss_OCSPs[i] = new byte[s.len];
                     Marshal.Copy(s.data, this.dss_OCSPs[i], 0, (int)s.len);
                     p += Marshal.SizeOf<EachRevokedData_i>();

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using TalvoDor.PdfStructure;
 
 namespace TalvoDor.PdfStructure.Security
 {
@@ -151,9 +150,7 @@ namespace TalvoDor.PdfStructure.Security
             }
             // The native block is converted into a managed copy at once, so the result does not
             // depend on later native calls.
-            DocumentHierarchyInfo_i _d = (DocumentHierarchyInfo_i)Marshal.PtrToStructure(p, typeof(DocumentHierarchyInfo_i));
-            DocumentHierarchyInfo d = new DocumentHierarchyInfo(_d);
-            return d;
+            return new DocumentHierarchyInfo(Marshal.PtrToStructure<DocumentHierarchyInfo_i>(p));
         }
 
         /// <summary>
@@ -171,11 +168,7 @@ namespace TalvoDor.PdfStructure.Security
             DocumentHierarchyInfo[] r = new DocumentHierarchyInfo[n];
             for (int i = 0; i < n; i++)
             {
-                try
-                {
-                    r[i] = GetHierarchyInformation(i);
-                }
-                catch (Exception) { throw; }
+                r[i] = GetHierarchyInformation(i);
             }
             return r;
         }
