@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J2: the document's facts through Structure.DocumentInterface.</summary>
+    /// <summary>The document's facts through Structure.DocumentInterface.</summary>
     public class DocumentInterfaceTests
     {
         [Fact]

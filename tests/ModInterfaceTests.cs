@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J7: drawing on pages through Structure.OpenModInterface().</summary>
+    /// <summary>Drawing on pages through Structure.OpenModInterface().</summary>
     public class ModInterfaceTests
     {
         // Saves the open document, reopens the copy and gives page 1's last content stream.

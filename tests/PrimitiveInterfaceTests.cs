@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J3 to J6: dumps, cross-reference, object handles, streams and saving through PrimitiveInterface.</summary>
+    /// <summary>Dumps, cross-reference, object handles, streams and saving through PrimitiveInterface.</summary>
     public class PrimitiveInterfaceTests
     {
         const string Catalog = "<< /Type /Catalog /Pages 2 0 R /Metadata 7 0 R /OCProperties << /OCGs [ 8 0 R 9 0 R ] /D << /Order [ 8 0 R 9 0 R ] >> >> >>";

@@ -9,7 +9,7 @@ using Flag = TalvoDor.PdfStructure.Security.Misc.Utility.CryptStringFlag;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J11 signature revisions, J12 signing, J13 the security utilities.</summary>
+    /// <summary>Signature revisions, signing and the security utilities.</summary>
     public class SecurityInterfaceTests
     {
         [Fact]

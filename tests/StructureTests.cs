@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J1: starting the engine, opening and closing a document, and the start's errors.</summary>
+    /// <summary>Starting the engine, opening and closing a document, and the start's errors.</summary>
     public class StructureTests
     {
         [Fact]

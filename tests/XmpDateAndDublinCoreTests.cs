@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J9 and J10: XMP dates, Dublin Core and rights through Structure.OpenXmpInterface().</summary>
+    /// <summary>XMP dates, Dublin Core and rights through Structure.OpenXmpInterface().</summary>
     public class XmpDateAndDublinCoreTests
     {
         const long Noon = 1577880000;  // 2020-01-01T12:00:00Z

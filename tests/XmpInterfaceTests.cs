@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TalvoDor.PdfStructure.Tests
 {
-    /// <summary>J8: XMP properties through Structure.OpenXmpInterface().</summary>
+    /// <summary>XMP properties through Structure.OpenXmpInterface().</summary>
     public class XmpInterfaceTests
     {
         const string DC = XmpInterfaceContents.kXMP_NS_DC;

@@ -889,7 +889,7 @@ EXPORT int XmpDocumentToFileA(void* h, const char* fileName)
     });
 }
 
-// Dates (J9): Unix times, seconds since 1970-01-01T00:00:00Z.
+// Dates: Unix times, seconds since 1970-01-01T00:00:00Z.
 EXPORT int XmpSetSimpleLocalDateW(void* h, W uri, W name, int64_t unix)
 {
     return set_date(h, uri, name, local_date(unix));
@@ -955,7 +955,7 @@ EXPORT int XmpConvertStrDateToUtcW(void* h, W text, int64_t* unix)
     return parse(h, text, true, &format, unix, &nano, &sign, &hour, &minute);
 }
 
-// Dublin Core (J10): dc:title, dc:description and dc:rights are alt-lang arrays; Set sets one
+// Dublin Core: dc:title, dc:description and dc:rights are alt-lang arrays; Set sets one
 // language's item (x-default when none is given), Replace removes the other items first.
 EXPORT int XmpSetTitleW(void* h, W generic, W specific, W value)
 {
